@@ -241,7 +241,7 @@ namespace TalraVex._8xx
                 if (regType == 1)
                 {
                     ImportFunctions.rpc_read_reg_sz(0, regPath, strRegValueName, (uint)strKey.Length, strKey, ref dwNum, strDefaultValue, (uint)strDefaultValue.Length);
-                    strRt = strKey;
+                    strRt = strKey.Split('\0')[0];
                     return strRt;
                 }
 
