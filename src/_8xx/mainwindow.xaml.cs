@@ -773,6 +773,7 @@ namespace TalraVex._8xx
                     break;
                 }
             }
+            TouchpadProperties.Is3SwipeOn = gpSettings.currentTPDeviceSelected.n3FlicksAction != 0;
 
             // if a custom application was loaded
             // then clear previously added list items                        
