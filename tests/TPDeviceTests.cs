@@ -7,8 +7,6 @@ namespace TalraVex.Tests
     //TPDevice through the Get...FromReg calls that GPSettings.GetActiveDevsFromReg makes
     public class TPDeviceTests
     {
-        private const string strApointRoot = @"SOFTWARE\Alps\Apoint";
-
         private static uint ReadDword(string strRegPath, string strValueName)
         {
             uint nValue = 0;
@@ -61,7 +59,7 @@ namespace TalraVex.Tests
         public void PointerSpeed_IsStoredTimesTheSpeedBase()
         {
             new TPDevice().nPointingSpeed = 7;
-            Assert.Equal((uint)(7 * GPSettings.MotionSpeed_Base), ReadDword(strApointRoot + @"\Orientation", "GpSpeed"));
+            Assert.Equal((uint)(7 * GPSettings.MotionSpeed_Base), ReadDword(GPSettings.REGKEY_APOINT_ROOT + @"\Orientation", "GpSpeed"));
 
             TPDevice readBack = new TPDevice();
             readBack.GetPointingSpeedSettingFromReg();
@@ -117,7 +115,7 @@ namespace TalraVex.Tests
             device.bInvert2FScrollDirection = bInvert2F;
 
             uint nExpectedFlag = (bInvert1F ? 0u : GPSettings.ENABLE_1FSCROLL_INVERT) | (bInvert2F ? 0u : GPSettings.ENABLE_2FSCROLL_INVERT);
-            Assert.Equal(nExpectedFlag, ReadDword(strApointRoot, "InvertScrollFlag"));
+            Assert.Equal(nExpectedFlag, ReadDword(GPSettings.REGKEY_APOINT_ROOT, "InvertScrollFlag"));
 
             TPDevice readBack = new TPDevice();
             readBack.GetInvert1FScrollDirectionFromReg();
@@ -146,10 +144,10 @@ namespace TalraVex.Tests
         {
             TPDevice device = new TPDevice();
             device.n4FlickLeftAction = (int)LaunchActionType.ActionCenter;
-            Assert.Equal(1u, ReadDword(strApointRoot + @"\Gesture", "Enable4PanLeft"));
+            Assert.Equal(1u, ReadDword(GPSettings.REGKEY_APOINT_ROOT + @"\Gesture", "Enable4PanLeft"));
 
             device.n4FlickLeftAction = (int)LaunchActionType.DoNothing;
-            Assert.Equal(0u, ReadDword(strApointRoot + @"\Gesture", "Enable4PanLeft"));
+            Assert.Equal(0u, ReadDword(GPSettings.REGKEY_APOINT_ROOT + @"\Gesture", "Enable4PanLeft"));
 
             TPDevice readBack = new TPDevice();
             readBack.Get4FlickLeftActionFromReg();

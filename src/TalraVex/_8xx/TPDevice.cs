@@ -163,13 +163,13 @@ namespace TalraVex._8xx
         // Save settings to registry.
         //
         //   objSetting:       Object that has to be saved.
-        //   strRegSubKeyName: Registry subkey name. (under Alps\Apoint\)
+        //   strRegSubKeyName: Registry subkey name. (under Veltafen\Apoint\)
         //   strRegValueName:  Registry value name.
         //
         private int SaveSettingToReg(int objSetting, string strRegSubKeyName, string strRegValueName)
         {
             int nRt = 0;
-            string regPath = "SOFTWARE\\Alps\\Apoint";
+            string regPath = "SOFTWARE\\Veltafen\\Apoint";
             if (strRegSubKeyName != "")
             {
                 regPath = regPath + "\\" + strRegSubKeyName;
@@ -189,13 +189,13 @@ namespace TalraVex._8xx
         // Save settings to registry with REG_SZ data.
         //
         //   objSetting:        Object that has to be saved.
-        //   strRegSubKeyName:  Registry subkey name. (under Alps\Apoint\)
+        //   strRegSubKeyName:  Registry subkey name. (under Veltafen\Apoint\)
         //   strRegValueName:   Registry value name.
         //
         private int SaveSettingToRegSz(string objSetting, string strRegSubKeyName, string strRegValueName)
         {
             int nRt = 0;
-            string regPath = "SOFTWARE\\Alps\\Apoint";
+            string regPath = "SOFTWARE\\Veltafen\\Apoint";
             if (strRegSubKeyName != "")
             {
                 regPath = regPath + "\\" + strRegSubKeyName;
@@ -217,7 +217,7 @@ namespace TalraVex._8xx
         // Get settings from REG with REG_SZ data.
         //
         //   regType:           1 -> Read; otherwise returns null.
-        //   strRegSubKeyName:  Registry subkey name. (under Alps\Apoint\)
+        //   strRegSubKeyName:  Registry subkey name. (under Veltafen\Apoint\)
         //   strRegValueName:   Registry value name.
 
         private string GetSettingFromRegSz(int regType, string strRegSubKeyName, string strRegValueName)
@@ -230,11 +230,11 @@ namespace TalraVex._8xx
 
             if (strRegSubKeyName != "")
             {
-                regPath = "SOFTWARE\\Alps\\Apoint\\" + strRegSubKeyName;
+                regPath = "SOFTWARE\\Veltafen\\Apoint\\" + strRegSubKeyName;
             }
             else
             {
-                regPath = "SOFTWARE\\Alps\\Apoint";
+                regPath = "SOFTWARE\\Veltafen\\Apoint";
             }
             try
             {
@@ -261,7 +261,7 @@ namespace TalraVex._8xx
         // Get settings from registry.
         //
         //   regType:           0 -> Read; otherwise returns -1.
-        //   strRegSubKeyName:  Registry subkey name. (under Alps\Apoint\)
+        //   strRegSubKeyName:  Registry subkey name. (under Veltafen\Apoint\)
         //   strRegValueName:   Registry value name.
         //
         private int GetSettingFromReg(int regType, string strRegSubKeyName, string strRegValueName)
@@ -274,11 +274,11 @@ namespace TalraVex._8xx
             
             if (strRegSubKeyName != "")
             {
-                regPath = "SOFTWARE\\Alps\\Apoint\\" + strRegSubKeyName;
+                regPath = "SOFTWARE\\Veltafen\\Apoint\\" + strRegSubKeyName;
             }
             else
             {
-                regPath = "SOFTWARE\\Alps\\Apoint";
+                regPath = "SOFTWARE\\Veltafen\\Apoint";
             }
 
             try
@@ -344,7 +344,7 @@ namespace TalraVex._8xx
             ulong dwNum = 0;
             string strRt = "";
             int nRt = 0;
-            ImportFunctions.rpc_read_reg_sz(0, "SOFTWARE\\Alps\\Apoint\\Other", strShowTrayIconRegName, (uint)strKey.Length, strKey, ref dwNum, strDefaultValue, (uint)strDefaultValue.Length);
+            ImportFunctions.rpc_read_reg_sz(0, "SOFTWARE\\Veltafen\\Apoint\\Other", strShowTrayIconRegName, (uint)strKey.Length, strKey, ref dwNum, strDefaultValue, (uint)strDefaultValue.Length);
             strRt = strKey;
             
             if (strRt != "")
@@ -407,7 +407,7 @@ namespace TalraVex._8xx
                 {
                     string strTmpSetting = new string((char)0, 50);
                     strTmpSetting = strSetting; 
-                    ImportFunctions.rpc_write_reg_sz(0, "SOFTWARE\\Alps\\Apoint\\Other", strShowTrayIconRegName, (uint)50, strTmpSetting, (uint)(strTmpSetting.Length * 2));
+                    ImportFunctions.rpc_write_reg_sz(0, "SOFTWARE\\Veltafen\\Apoint\\Other", strShowTrayIconRegName, (uint)50, strTmpSetting, (uint)(strTmpSetting.Length * 2));
                 }
                 catch
                 {
@@ -422,7 +422,7 @@ namespace TalraVex._8xx
             string strKey = new string((char)0, 50);
             string strDefaultValue = "TRUE";
             ulong dwNum = 0;
-            ImportFunctions.rpc_read_reg_sz(0, "SOFTWARE\\Alps\\Apoint\\Other", strShowTrayIconRegName, (uint)strKey.Length, strKey, ref dwNum, strDefaultValue, (uint)strDefaultValue.Length);
+            ImportFunctions.rpc_read_reg_sz(0, "SOFTWARE\\Veltafen\\Apoint\\Other", strShowTrayIconRegName, (uint)strKey.Length, strKey, ref dwNum, strDefaultValue, (uint)strDefaultValue.Length);
             RegSetting = strKey;
             
             if (RegSetting != "")
@@ -572,7 +572,7 @@ namespace TalraVex._8xx
 
                 try
                 {
-                    ImportFunctions.rpc_read_reg_dw(0, "SOFTWARE\\Alps\\Apoint\\Other", "TouchpadEnabledStatus", 4, ref dwKeyValue, 1);
+                    ImportFunctions.rpc_read_reg_dw(0, "SOFTWARE\\Veltafen\\Apoint\\Other", "TouchpadEnabledStatus", 4, ref dwKeyValue, 1);
                     _bTouchpadEnabledStatus = ((int)dwKeyValue > 0)? true:false;
                 }
                 catch
