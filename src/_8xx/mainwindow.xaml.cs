@@ -478,6 +478,7 @@ namespace TalraVex._8xx
             if (!File.Exists(applicationPath + @"\Data\Avi\4FingerFlick_h_Talnevel.avi"))
             {
                 Image_PlayVideo_FourSwipe.Visibility = System.Windows.Visibility.Hidden;
+                Image_PlayVideo_FourSwipeCheck.Visibility = System.Windows.Visibility.Hidden;
             }
             
             //TalneVel changes sections on UI by where PTP and GP buttons are located
@@ -2724,6 +2725,10 @@ namespace TalraVex._8xx
                 resultSrcPath = @"\Data\Avi\4Tap_Action_Center.avi";
             }
             else if (sender == Image_PlayVideo_FourSwipe)
+            {
+                resultSrcPath = @"\Data\Avi\4FingerFlick_h_Talnevel.avi";
+            }
+            else if (sender == Image_PlayVideo_FourSwipeCheck)
             {
                 resultSrcPath = @"\Data\Avi\4FingerFlick_h_Talnevel.avi";
             }
