@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.InteropServices;
 using TalraVex.Converters;
 using Xunit;
@@ -24,6 +25,15 @@ namespace TalraVex.Tests
 
             Assert.Equal(9, bytes.Length);
             Assert.Equal(version, TypeConvert.ConverBytesToStruct<DeviceVersion>(bytes));
+        }
+
+        [Fact]
+        public void ConverBytesToStruct_FromFewerBytesThanTheStruct_LeavesTheMissingFieldsZero()
+        {
+            byte[] bytes = TypeConvert.StructToBytes(new DeviceVersion { major = 8, minor = 2206, flags = 3, build = 1717 });
+            Array.Resize(ref bytes, 5);
+
+            Assert.Equal(new DeviceVersion { major = 8, minor = 2206, flags = 3 }, TypeConvert.ConverBytesToStruct<DeviceVersion>(bytes));
         }
     }
 }

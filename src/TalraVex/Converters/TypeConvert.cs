@@ -23,6 +23,11 @@ namespace TalraVex.Converters
             int length = bytesBuffer.Length;
 
             int size = Marshal.SizeOf(typeof(StructType));
+            if (length < size)
+            {
+                //fields that the bytes do not reach are read as zero
+                Array.Resize(ref bytesBuffer, size);
+            }
             IntPtr buffer = Marshal.AllocHGlobal(bytesBuffer.Length);
 
             Marshal.Copy(bytesBuffer, 0, buffer, bytesBuffer.Length);
