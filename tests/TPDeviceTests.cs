@@ -126,17 +126,19 @@ namespace TalraVex.Tests
         #endregion
 
         #region Gesture actions
-        [Fact]
-        public void ThreeFingerTap_LaunchApplication_IsReadBackWithItsPath()
+        [Theory]
+        [InlineData(@"C:\Tools\app.exe")]
+        [InlineData(@"C:\Program Files\Veltafen\Touchpad Tools\Gestures\launcher.exe")]
+        public void ThreeFingerTap_LaunchApplication_IsReadBackWithItsPath(string strPath)
         {
             TPDevice device = new TPDevice();
-            device.str3PressActionPath = @"C:\Tools\app.exe";
+            device.str3PressActionPath = strPath;
             device.n3PressAction = (int)LaunchActionType.LaunchApplication;
 
             TPDevice readBack = new TPDevice();
             readBack.Get3PressActionFromReg();
             Assert.Equal((int)LaunchActionType.LaunchApplication, readBack.n3PressAction);
-            Assert.Equal(@"C:\Tools\app.exe", readBack.str3PressActionPath);
+            Assert.Equal(strPath, readBack.str3PressActionPath);
         }
 
         [Fact]

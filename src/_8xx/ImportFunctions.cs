@@ -18,9 +18,9 @@ namespace TalraVex._8xx
 		public static extern void rpc_write_reg_dw(Int32 hkey, [MarshalAs(UnmanagedType.LPWStr)]String subkey, [MarshalAs(UnmanagedType.LPWStr)]String valuename,
 					UInt64 buffsize, UInt32 value);
 
-        [DllImport("ApRpcInterface.dll", CharSet = CharSet.Ansi)]
+        [DllImport("ApRpcInterface.dll", CharSet = CharSet.Unicode)]
         public static extern void rpc_read_reg_sz(Int32 hkey, [MarshalAs(UnmanagedType.LPWStr)]String subkey, [MarshalAs(UnmanagedType.LPWStr)]String valuename,
-					UInt64 buffsize,[MarshalAs(UnmanagedType.LPWStr)]String valsz, ref UInt64 len, [MarshalAs(UnmanagedType.LPWStr)]String def_valsz, UInt64 def_len);
+					UInt64 buffsize,[In, Out]char[] valsz, ref UInt64 len, [MarshalAs(UnmanagedType.LPWStr)]String def_valsz, UInt64 def_len);
 
         [DllImport("ApRpcInterface.dll", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
         public static extern void rpc_write_reg_sz(Int32 hkey, [MarshalAs(UnmanagedType.LPWStr)]String subkey, [MarshalAs(UnmanagedType.LPWStr)]String valuename,

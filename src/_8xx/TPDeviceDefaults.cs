@@ -88,7 +88,7 @@ namespace TalraVex._8xx
         public static void GetShowTrayIconFromReg()
         {
 
-            string buf = new string('\0', 50);
+            char[] buf = new char[50];
             string szValDefault = "TRUE";
             ulong len = 0;
             string strRegValue = "";
@@ -104,7 +104,7 @@ namespace TalraVex._8xx
                     ref len,
                     szValDefault,
                     (ulong)szValDefault.Length);
-                strRegValue = buf;
+                strRegValue = new string(buf);
             }
             catch
             {strRegValue = "TRUE";}

@@ -222,7 +222,7 @@ namespace TalraVex._8xx
 
         private string GetSettingFromRegSz(int regType, string strRegSubKeyName, string strRegValueName)
         {
-            string strKey = new string((char)0, 50);
+            char[] strKey = new char[260]; // MAX_PATH, for a launch path
             string strDefaultValue = "default";
             ulong dwNum = 0;
             string regPath = null;
@@ -241,7 +241,7 @@ namespace TalraVex._8xx
                 if (regType == 1)
                 {
                     ImportFunctions.rpc_read_reg_sz(0, regPath, strRegValueName, (uint)strKey.Length, strKey, ref dwNum, strDefaultValue, (uint)strDefaultValue.Length);
-                    strRt = strKey.Split('\0')[0];
+                    strRt = new string(strKey).Split('\0')[0];
                     return strRt;
                 }
 
@@ -339,13 +339,13 @@ namespace TalraVex._8xx
         // TrayIcon
         public void GetShowTrayIconFromReg()
         {
-            string strKey = new string((char)0, 50);
+            char[] strKey = new char[50];
             string strDefaultValue = "TRUE";
             ulong dwNum = 0;
             string strRt = "";
             int nRt = 0;
             ImportFunctions.rpc_read_reg_sz(0, "SOFTWARE\\Veltafen\\Apoint\\Other", strShowTrayIconRegName, (uint)strKey.Length, strKey, ref dwNum, strDefaultValue, (uint)strDefaultValue.Length);
-            strRt = strKey;
+            strRt = new string(strKey);
             
             if (strRt != "")
             {
@@ -419,11 +419,11 @@ namespace TalraVex._8xx
         public bool RefreshShowTrayIconFromReg(RegistryKey rKeyCurrentDevice)
         {
             string RegSetting = "";
-            string strKey = new string((char)0, 50);
+            char[] strKey = new char[50];
             string strDefaultValue = "TRUE";
             ulong dwNum = 0;
             ImportFunctions.rpc_read_reg_sz(0, "SOFTWARE\\Veltafen\\Apoint\\Other", strShowTrayIconRegName, (uint)strKey.Length, strKey, ref dwNum, strDefaultValue, (uint)strDefaultValue.Length);
-            RegSetting = strKey;
+            RegSetting = new string(strKey);
             
             if (RegSetting != "")
             {

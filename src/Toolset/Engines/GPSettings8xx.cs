@@ -397,7 +397,7 @@ namespace TalraVex._8xx
             //
             // Read Driver Version from Registry
             //
-            string tempStr = new string((char)0, 50);
+            char[] tempStr = new char[50];
             ulong lpcbData = 0;
 
             try
@@ -405,7 +405,7 @@ namespace TalraVex._8xx
                 ImportFunctions.rpc_read_reg_sz(GPSettings.REG_RT_DRIVER_KEY, GPSettings.REGKEY_APOINT_ROOT,
                     "ProductVer", (UInt64)tempStr.Length, tempStr, ref lpcbData, sTempVersion, (ulong)sTempVersion.Length);
 
-                objstr = tempStr;
+                objstr = new string(tempStr);
                 checkString = (string)objstr;
 
                 if (checkString.Length > 7)
