@@ -10,7 +10,7 @@ namespace TalraVex.Converters
     {
         public object Convert(object[] values, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            return values.All(v => (bool)v);
+            return values.All(v => v is bool && (bool)v);
         }
 
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, System.Globalization.CultureInfo culture)
