@@ -10,7 +10,7 @@ namespace TalraVex
     class App : Application
     {
         //string tables, one per culture: StringResources.<culture name>.xaml
-        private const string strStringResourcesPath = "pack://application:,,,/TalraVex;component/TalraVex/Resources/StringResources.";
+        private const string strStringResourcesPath = "pack://application:,,,/TalraVex;component/Resources/StringResources.";
 
         //command line switch that opens the About tab
         private const string strAboutSwitch = "/about";
