@@ -49,7 +49,7 @@ namespace TalraVex
                 }
                 else
                 {
-                    mainWindow.ActivateGeneralTap();
+                    mainWindow.ActivateGeneralTab();
                 }
             }));
         }

@@ -24,7 +24,7 @@ namespace TalraVex.Tests
             byte[] bytes = TypeConvert.StructToBytes(version);
 
             Assert.Equal(9, bytes.Length);
-            Assert.Equal(version, TypeConvert.ConverBytesToStruct<DeviceVersion>(bytes));
+            Assert.Equal(version, TypeConvert.ConvertBytesToStruct<DeviceVersion>(bytes));
         }
 
         [Fact]
@@ -33,7 +33,7 @@ namespace TalraVex.Tests
             byte[] bytes = TypeConvert.StructToBytes(new DeviceVersion { major = 8, minor = 2206, flags = 3, build = 1717 });
             Array.Resize(ref bytes, 5);
 
-            Assert.Equal(new DeviceVersion { major = 8, minor = 2206, flags = 3 }, TypeConvert.ConverBytesToStruct<DeviceVersion>(bytes));
+            Assert.Equal(new DeviceVersion { major = 8, minor = 2206, flags = 3 }, TypeConvert.ConvertBytesToStruct<DeviceVersion>(bytes));
         }
     }
 }

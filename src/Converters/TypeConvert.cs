@@ -18,7 +18,7 @@ namespace TalraVex.Converters
             return bytes;
         }
 
-        public static StructType ConverBytesToStruct<StructType>(byte[] bytesBuffer)
+        public static StructType ConvertBytesToStruct<StructType>(byte[] bytesBuffer)
         {
             int length = bytesBuffer.Length;
 

@@ -196,22 +196,22 @@ namespace TalraVex._8xx
             }
 
             //----Read Min, Max and 'Default' speed-----
-            uint lpcbData = 0;
+            uint uiValue = 0;
             try
             {
-                lpcbData = 3;
-                ImportFunctions.rpc_read_reg_dw(GPSettings.REG_RT_DRIVER_KEY, GPSettings.REGKEY_APOINT_ROOT + @"\" + GPSettings.REGKEY_APOINT_MIN, "GpSpeedLevel", 4, ref lpcbData, (uint)GPSettings.MotionSpeed_Min);
-                GPSettings.MotionSpeed_Min = (int)lpcbData;
+                uiValue = 3;
+                ImportFunctions.rpc_read_reg_dw(GPSettings.REG_RT_DRIVER_KEY, GPSettings.REGKEY_APOINT_ROOT + @"\" + GPSettings.REGKEY_APOINT_MIN, "GpSpeedLevel", 4, ref uiValue, (uint)GPSettings.MotionSpeed_Min);
+                GPSettings.MotionSpeed_Min = (int)uiValue;
                 
-                lpcbData = 17;
-                ImportFunctions.rpc_read_reg_dw(GPSettings.REG_RT_DRIVER_KEY, GPSettings.REGKEY_APOINT_ROOT + @"\" + GPSettings.REGKEY_APOINT_MAX, "GpSpeedLevel", 4, ref lpcbData, (uint)GPSettings.MotionSpeed_Max);
-                GPSettings.MotionSpeed_Max = (int)lpcbData;
+                uiValue = 17;
+                ImportFunctions.rpc_read_reg_dw(GPSettings.REG_RT_DRIVER_KEY, GPSettings.REGKEY_APOINT_ROOT + @"\" + GPSettings.REGKEY_APOINT_MAX, "GpSpeedLevel", 4, ref uiValue, (uint)GPSettings.MotionSpeed_Max);
+                GPSettings.MotionSpeed_Max = (int)uiValue;
 
-                lpcbData = 10;
-                ImportFunctions.rpc_read_reg_dw(GPSettings.REG_RT_DRIVER_KEY, GPSettings.REGKEY_APOINT_ROOT + @"\" + GPSettings.REGKEY_APOINT_DEFAULT, "GpSpeedLevelBase", 4, ref lpcbData, (uint)GPSettings.MotionSpeed_Base);
-                if (lpcbData != 0)
+                uiValue = 10;
+                ImportFunctions.rpc_read_reg_dw(GPSettings.REG_RT_DRIVER_KEY, GPSettings.REGKEY_APOINT_ROOT + @"\" + GPSettings.REGKEY_APOINT_DEFAULT, "GpSpeedLevelBase", 4, ref uiValue, (uint)GPSettings.MotionSpeed_Base);
+                if (uiValue != 0)
                 {
-                    GPSettings.MotionSpeed_Base = (int)lpcbData;
+                    GPSettings.MotionSpeed_Base = (int)uiValue;
                 }
             }
             catch

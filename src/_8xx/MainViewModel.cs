@@ -227,11 +227,11 @@ namespace TalraVex._8xx
             get { return _isZoomOn; }
             set { if (_isZoomOn == value) return; _isZoomOn = value; RaisePropertyChanged(() => IsZoomOn); }
         }
-        private bool _isPanOn;
+        private bool _is2FPanOn;
         public bool Is2FPanOn
         {
-            get { return _isPanOn; }
-            set { if (_isPanOn == value) return; _isPanOn = value; RaisePropertyChanged(() => Is2FPanOn); }
+            get { return _is2FPanOn; }
+            set { if (_is2FPanOn == value) return; _is2FPanOn = value; RaisePropertyChanged(() => Is2FPanOn); }
         }
         private bool _isInvert2FScrollDirectionOn;
         public bool IsInvert2FScrollDirectionOn

@@ -25,7 +25,7 @@ namespace TalraVex._8xx
         VideoWindow m_VideoWindow;
 
         //Handles when videos use looping playback
-        Boolean m_bPlayVidoeInLoop;
+        Boolean m_bPlayVideoInLoop;
 
         Boolean m_VideoPlaying = false;
 
@@ -414,7 +414,7 @@ namespace TalraVex._8xx
             bActivateAboutTab = false;
         }
 
-        public void ActivateGeneralTap()
+        public void ActivateGeneralTab()
         {
             TabControlMenu.SelectedItem = TabItemGeneralSettings;
             TabControlMenu.UpdateLayout();
@@ -508,10 +508,10 @@ namespace TalraVex._8xx
 
             try
             {
-                RegistryKey regKeyAddrAndPort = null;
+                RegistryKey regKeyApoint = null;
                 WindowsIdentity wi = System.Security.Principal.WindowsIdentity.GetCurrent();
-                regKeyAddrAndPort = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(keyPath);
-                if (regKeyAddrAndPort == null)
+                regKeyApoint = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(keyPath);
+                if (regKeyApoint == null)
                 {
                     return;
                 }
@@ -538,10 +538,10 @@ namespace TalraVex._8xx
             const string keyPath = "SOFTWARE\\Veltafen\\Apoint";
             try
             {
-                RegistryKey regKeyAddrAndPort = null;
+                RegistryKey regKeyApoint = null;
                 WindowsIdentity wi = System.Security.Principal.WindowsIdentity.GetCurrent();
-                regKeyAddrAndPort = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(keyPath);
-                if (regKeyAddrAndPort == null)
+                regKeyApoint = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(keyPath);
+                if (regKeyApoint == null)
                 {
                     return;
                 }
@@ -584,10 +584,10 @@ namespace TalraVex._8xx
             const string keyPath = "SOFTWARE\\Veltafen\\Apoint";
             try
             {
-                RegistryKey regKeyAddrAndPort = null;
+                RegistryKey regKeyApoint = null;
                 WindowsIdentity wi = System.Security.Principal.WindowsIdentity.GetCurrent();
-                regKeyAddrAndPort = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(keyPath);
-                if (regKeyAddrAndPort == null)
+                regKeyApoint = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(keyPath);
+                if (regKeyApoint == null)
                 {
                     return;
                 }
@@ -1015,7 +1015,7 @@ namespace TalraVex._8xx
 
         }
 
-        private void OnSelectedTouchGuardOptionItemChanged(object ojb)
+        private void OnSelectedTouchGuardOptionItemChanged(object obj)
         {
             if (gpSettings.currentTPDeviceSelected.nTouchGuardSetting != TouchpadProperties.SelectedTouchGuardOptionItem.Value)
             {
@@ -2642,13 +2642,13 @@ namespace TalraVex._8xx
         {
             if (!m_VideoPlaying)
             {
-                m_bPlayVidoeInLoop = true;
+                m_bPlayVideoInLoop = true;
                 PlayVideo(sender);
             }
         }
         private void Image_PlayVideo_MouseLeave(object sender, System.Windows.Input.MouseEventArgs e)
         {
-            if ((m_bPlayVidoeInLoop) && (m_VideoWindow != null))
+            if ((m_bPlayVideoInLoop) && (m_VideoWindow != null))
             {
                 m_VideoWindow.Close();
                 m_VideoWindow = null;
@@ -2659,7 +2659,7 @@ namespace TalraVex._8xx
         {
             if (!m_VideoPlaying)
             {
-                m_bPlayVidoeInLoop = false;
+                m_bPlayVideoInLoop = false;
                 PlayVideo(sender);
             }
         }
@@ -2667,7 +2667,7 @@ namespace TalraVex._8xx
         {
             if (!m_VideoPlaying)
             {                
-                m_bPlayVidoeInLoop = false;
+                m_bPlayVideoInLoop = false;
                 PlayVideo(sender);
             }
         }
@@ -2735,7 +2735,7 @@ namespace TalraVex._8xx
             if (!m_VideoPlaying)
             {
                 m_VideoPlaying = true;
-                m_VideoWindow = new VideoWindow(resultSrcPath, m_bPlayVidoeInLoop);
+                m_VideoWindow = new VideoWindow(resultSrcPath, m_bPlayVideoInLoop);
                 m_VideoWindow.Closing += new System.ComponentModel.CancelEventHandler(m_VideoWindow_Closing);
                 m_VideoWindow.Owner = this;
                 if (App.bIsRightToLeftCulture)

@@ -111,41 +111,41 @@ namespace TalraVex._8xx
 
         // 3F, upper setting
         private int _n3FlicksAction;
-        private bool _n3FlicksEnable;
+        private bool _b3FlicksEnable;
         private string _str3FlickUpActionPath;
         private int _n3FlickUpAction;
-        private bool _n3FlickUpEnable;
+        private bool _b3FlickUpEnable;
         private string _str3FlickDownActionPath;
         private int _n3FlickDownAction;
-        private bool _n3FlickDownEnable;
+        private bool _b3FlickDownEnable;
         private string _str3FlickLeftActionPath;
         private int _n3FlickLeftAction;
-        private bool _n3FlickLeftEnable;
+        private bool _b3FlickLeftEnable;
         private string _str3FlickRightActionPath;
         private int _n3FlickRightAction;
-        private bool _n3FlickRightEnable;
+        private bool _b3FlickRightEnable;
         private string _str3PressActionPath;
         private int _n3PressAction;
-        private bool _n3PressEnable;
+        private bool _b3PressEnable;
 
         // 4F, upper setting
         private int _n4FlicksAction;
-        private bool _n4FlicksEnable;
+        private bool _b4FlicksEnable;
         private string _str4FlickUpActionPath;
         private int _n4FlickUpAction;
-        private bool _n4FlickUpEnable;
+        private bool _b4FlickUpEnable;
         private string _str4FlickDownActionPath;
         private int _n4FlickDownAction;
-        private bool _n4FlickDownEnable;
+        private bool _b4FlickDownEnable;
         private string _str4FlickLeftActionPath;
         private int _n4FlickLeftAction;
-        private bool _n4FlickLeftEnable;
+        private bool _b4FlickLeftEnable;
         private string _str4FlickRightActionPath;
         private int _n4FlickRightAction;
-        private bool _n4FlickRightEnable;
+        private bool _b4FlickRightEnable;
         private string _str4PressActionPath;
         private int _n4PressAction;
-        private bool _n4PressEnable;
+        private bool _b4PressEnable;
 
         // Touch Guard
         private static string strTouchGuardSettingRegName = "TouchGuardLevel";
@@ -1222,13 +1222,13 @@ namespace TalraVex._8xx
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str3FlicksActionRegName);
 
             nRt = GetSettingFromReg(0, "Gesture", str3FlicksEnableRegName);
-            _n3FlicksEnable = nRt != 0 || !nRt.HasValue;
+            _b3FlicksEnable = nRt != 0 || !nRt.HasValue;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str3FlicksEnableRegName);
         }
 
         public int n3FlicksAction
         {
-            get { return (_n3FlicksEnable) ? _n3FlicksAction : 0; }
+            get { return (_b3FlicksEnable) ? _n3FlicksAction : 0; }
             set
             {
                 if (_n3FlicksAction != value)
@@ -1237,10 +1237,10 @@ namespace TalraVex._8xx
                     SaveSettingToReg(_n3FlicksAction, "Gesture", str3FlicksActionRegName);
                 }
                 
-                if (_n3FlicksEnable != (_n3FlicksAction != 0))
+                if (_b3FlicksEnable != (_n3FlicksAction != 0))
                 {
-                    _n3FlicksEnable = (_n3FlicksAction != 0);
-                    SaveSettingToReg((_n3FlicksEnable) ? 1 : 0, "Gesture", str3FlicksEnableRegName);
+                    _b3FlicksEnable = (_n3FlicksAction != 0);
+                    SaveSettingToReg((_b3FlicksEnable) ? 1 : 0, "Gesture", str3FlicksEnableRegName);
                 }
             }
         }
@@ -1258,7 +1258,7 @@ namespace TalraVex._8xx
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str3FlickUpActionRegName);
 
             nRt = GetSettingFromReg(0, "Gesture", str3FlickUpEnableRegName);
-            _n3FlickUpEnable = nRt != 0 || !nRt.HasValue;
+            _b3FlickUpEnable = nRt != 0 || !nRt.HasValue;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str3FlickUpEnableRegName);
 
             _str3FlickUpActionPath = GetSettingFromRegSz(1, "Gesture", str3FlickUpActionPathRegName);
@@ -1269,7 +1269,7 @@ namespace TalraVex._8xx
         {
             get
             {
-                return (_n3FlickUpEnable) ? _n3FlickUpAction : 0;
+                return (_b3FlickUpEnable) ? _n3FlickUpAction : 0;
             }
             set
             {
@@ -1279,10 +1279,10 @@ namespace TalraVex._8xx
                     SaveSettingToReg(_n3FlickUpAction, "Gesture", str3FlickUpActionRegName);
                 }
                 
-                if (_n3FlickUpEnable != (_n3FlickUpAction != 0))
+                if (_b3FlickUpEnable != (_n3FlickUpAction != 0))
                 {
-                    _n3FlickUpEnable = (_n3FlickUpAction != 0);
-                    SaveSettingToReg((_n3FlickUpEnable) ? 1 : 0, "Gesture", str3FlickUpEnableRegName);
+                    _b3FlickUpEnable = (_n3FlickUpAction != 0);
+                    SaveSettingToReg((_b3FlickUpEnable) ? 1 : 0, "Gesture", str3FlickUpEnableRegName);
                 }
                 
                 if (value == 6)
@@ -1305,7 +1305,7 @@ namespace TalraVex._8xx
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str3FlickDownActionRegName);
 
             nRt = GetSettingFromReg(0, "Gesture", str3FlickDownEnableRegName);
-            _n3FlickDownEnable = nRt != 0 || !nRt.HasValue;
+            _b3FlickDownEnable = nRt != 0 || !nRt.HasValue;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str3FlickDownEnableRegName);
 
             _str3FlickDownActionPath = GetSettingFromRegSz(1, "Gesture", str3FlickDownActionPathRegName);
@@ -1316,7 +1316,7 @@ namespace TalraVex._8xx
         {
             get
             {
-                return (_n3FlickDownEnable) ? _n3FlickDownAction : 0;
+                return (_b3FlickDownEnable) ? _n3FlickDownAction : 0;
             }
             set
             {
@@ -1326,10 +1326,10 @@ namespace TalraVex._8xx
                     SaveSettingToReg(_n3FlickDownAction, "Gesture", str3FlickDownActionRegName);
                 }
                 
-                if (_n3FlickDownEnable != (_n3FlickDownAction != 0))
+                if (_b3FlickDownEnable != (_n3FlickDownAction != 0))
                 {
-                    _n3FlickDownEnable = (_n3FlickDownAction != 0);
-                    SaveSettingToReg((_n3FlickDownEnable) ? 1 : 0, "Gesture", str3FlickDownEnableRegName);
+                    _b3FlickDownEnable = (_n3FlickDownAction != 0);
+                    SaveSettingToReg((_b3FlickDownEnable) ? 1 : 0, "Gesture", str3FlickDownEnableRegName);
                 }
                 
                 if (value == 6)
@@ -1352,7 +1352,7 @@ namespace TalraVex._8xx
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str3FlickLeftActionRegName);
 
             nRt = GetSettingFromReg(0, "Gesture", str3FlickLeftEnableRegName);
-            _n3FlickLeftEnable = nRt != 0 || !nRt.HasValue;
+            _b3FlickLeftEnable = nRt != 0 || !nRt.HasValue;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str3FlickLeftEnableRegName);
 
             _str3FlickLeftActionPath = GetSettingFromRegSz(1, "Gesture", str3FlickLeftActionPathRegName);
@@ -1363,7 +1363,7 @@ namespace TalraVex._8xx
         {
             get
             {
-                return (_n3FlickLeftEnable) ? _n3FlickLeftAction : 0;
+                return (_b3FlickLeftEnable) ? _n3FlickLeftAction : 0;
             }
             set
             {
@@ -1373,10 +1373,10 @@ namespace TalraVex._8xx
                     SaveSettingToReg(_n3FlickLeftAction, "Gesture", str3FlickLeftActionRegName);
                 }
                 
-                if (_n3FlickLeftEnable != (_n3FlickLeftAction != 0))
+                if (_b3FlickLeftEnable != (_n3FlickLeftAction != 0))
                 {
-                    _n3FlickLeftEnable = (_n3FlickLeftAction != 0);
-                    SaveSettingToReg((_n3FlickLeftEnable) ? 1 : 0, "Gesture", str3FlickLeftEnableRegName);
+                    _b3FlickLeftEnable = (_n3FlickLeftAction != 0);
+                    SaveSettingToReg((_b3FlickLeftEnable) ? 1 : 0, "Gesture", str3FlickLeftEnableRegName);
                 }
                 
                 if (value == 6)
@@ -1399,7 +1399,7 @@ namespace TalraVex._8xx
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str3FlickRightActionRegName);
 
             nRt = GetSettingFromReg(0, "Gesture", str3FlickRightEnableRegName);
-            _n3FlickRightEnable = nRt != 0 || !nRt.HasValue;
+            _b3FlickRightEnable = nRt != 0 || !nRt.HasValue;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str3FlickRightEnableRegName);
 
             _str3FlickRightActionPath = GetSettingFromRegSz(1, "Gesture", str3FlickRightActionPathRegName);
@@ -1410,7 +1410,7 @@ namespace TalraVex._8xx
         {
             get
             {
-                return (_n3FlickRightEnable) ? _n3FlickRightAction : 0;
+                return (_b3FlickRightEnable) ? _n3FlickRightAction : 0;
             }
             set
             {
@@ -1420,10 +1420,10 @@ namespace TalraVex._8xx
                     SaveSettingToReg(_n3FlickRightAction, "Gesture", str3FlickRightActionRegName);
                 }
                 
-                if (_n3FlickRightEnable != (_n3FlickRightAction != 0))
+                if (_b3FlickRightEnable != (_n3FlickRightAction != 0))
                 {
-                    _n3FlickRightEnable = (_n3FlickRightAction != 0);
-                    SaveSettingToReg((_n3FlickRightEnable) ? 1 : 0, "Gesture", str3FlickRightEnableRegName);
+                    _b3FlickRightEnable = (_n3FlickRightAction != 0);
+                    SaveSettingToReg((_b3FlickRightEnable) ? 1 : 0, "Gesture", str3FlickRightEnableRegName);
                 }
                 
                 if (value == 6)
@@ -1446,7 +1446,7 @@ namespace TalraVex._8xx
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str3PressActionRegName);
 
             nRt = GetSettingFromReg(0, "Gesture", str3PressEnableRegName);
-            _n3PressEnable = nRt != 0 || !nRt.HasValue;
+            _b3PressEnable = nRt != 0 || !nRt.HasValue;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str3PressEnableRegName);
 
             _str3PressActionPath = GetSettingFromRegSz(1, "Gesture", str3PressActionPathRegName);
@@ -1457,7 +1457,7 @@ namespace TalraVex._8xx
         {
             get
             {
-                return _n3PressEnable ? _n3PressAction : 0;
+                return _b3PressEnable ? _n3PressAction : 0;
             }
             set
             {
@@ -1467,10 +1467,10 @@ namespace TalraVex._8xx
                     SaveSettingToReg(_n3PressAction, "Gesture", str3PressActionRegName);
                 }
                 
-                if (_n3PressEnable != (_n3PressAction != 0))
+                if (_b3PressEnable != (_n3PressAction != 0))
                 {
-                    _n3PressEnable = (_n3PressAction != 0);
-                    SaveSettingToReg((_n3PressEnable) ? 1 : 0, "Gesture", str3PressEnableRegName);
+                    _b3PressEnable = (_n3PressAction != 0);
+                    SaveSettingToReg((_b3PressEnable) ? 1 : 0, "Gesture", str3PressEnableRegName);
                 }
                 
                 if (value == 6)
@@ -1489,13 +1489,13 @@ namespace TalraVex._8xx
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str4FlicksActionRegName);
 
             nRt = GetSettingFromReg(0, "Gesture", str4FlicksEnableRegName);
-            _n4FlicksEnable = nRt != 0 || !nRt.HasValue;
+            _b4FlicksEnable = nRt != 0 || !nRt.HasValue;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str4FlicksEnableRegName);
         }
 
         public int n4FlicksAction
         {
-            get { return (_n4FlicksEnable) ? _n4FlicksAction : 0; }
+            get { return (_b4FlicksEnable) ? _n4FlicksAction : 0; }
             set
             {
                 if (_n4FlicksAction != value)
@@ -1504,10 +1504,10 @@ namespace TalraVex._8xx
                     SaveSettingToReg(_n4FlicksAction, "Gesture", str4FlicksActionRegName);
                 }
                 
-                if (_n4FlicksEnable != (_n4FlicksAction != 0))
+                if (_b4FlicksEnable != (_n4FlicksAction != 0))
                 {
-                    _n4FlicksEnable = (_n4FlicksAction != 0);
-                    SaveSettingToReg((_n4FlicksEnable) ? 1 : 0, "Gesture", str4FlicksEnableRegName);
+                    _b4FlicksEnable = (_n4FlicksAction != 0);
+                    SaveSettingToReg((_b4FlicksEnable) ? 1 : 0, "Gesture", str4FlicksEnableRegName);
                 }
             }
         }
@@ -1525,7 +1525,7 @@ namespace TalraVex._8xx
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str4FlickUpActionRegName);
 
             nRt = GetSettingFromReg(0, "Gesture", str4FlickUpEnableRegName);
-            _n4FlickUpEnable = nRt != 0 || !nRt.HasValue;
+            _b4FlickUpEnable = nRt != 0 || !nRt.HasValue;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str4FlickUpEnableRegName);
 
             _str4FlickUpActionPath = GetSettingFromRegSz(1, "Gesture", str4FlickUpActionPathRegName);
@@ -1536,7 +1536,7 @@ namespace TalraVex._8xx
         {
             get
             {
-                return (_n4FlickUpEnable) ? _n4FlickUpAction : 0;
+                return (_b4FlickUpEnable) ? _n4FlickUpAction : 0;
             }
             set
             {
@@ -1546,10 +1546,10 @@ namespace TalraVex._8xx
                     SaveSettingToReg(_n4FlickUpAction, "Gesture", str4FlickUpActionRegName);
                 }
 
-                if (_n4FlickUpEnable != (_n4FlickUpAction != 0))
+                if (_b4FlickUpEnable != (_n4FlickUpAction != 0))
                 {
-                    _n4FlickUpEnable = (_n4FlickUpAction != 0);
-                    SaveSettingToReg((_n4FlickUpEnable) ? 1 : 0, "Gesture", str4FlickUpEnableRegName);
+                    _b4FlickUpEnable = (_n4FlickUpAction != 0);
+                    SaveSettingToReg((_b4FlickUpEnable) ? 1 : 0, "Gesture", str4FlickUpEnableRegName);
                 }
                 
                 if (value == 6)
@@ -1572,7 +1572,7 @@ namespace TalraVex._8xx
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str4FlickDownActionRegName);
 
             nRt = GetSettingFromReg(0, "Gesture", str4FlickDownEnableRegName);
-            _n4FlickDownEnable = nRt != 0 || !nRt.HasValue;
+            _b4FlickDownEnable = nRt != 0 || !nRt.HasValue;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str4FlickDownEnableRegName);
 
             _str4FlickDownActionPath = GetSettingFromRegSz(1, "Gesture", str4FlickDownActionPathRegName);
@@ -1583,7 +1583,7 @@ namespace TalraVex._8xx
         {
             get
             {
-                return (_n4FlickDownEnable) ? _n4FlickDownAction : 0;
+                return (_b4FlickDownEnable) ? _n4FlickDownAction : 0;
             }
             set
             {
@@ -1593,10 +1593,10 @@ namespace TalraVex._8xx
                     SaveSettingToReg(_n4FlickDownAction, "Gesture", str4FlickDownActionRegName);
                 }
 
-                if (_n4FlickDownEnable != (_n4FlickDownAction != 0))
+                if (_b4FlickDownEnable != (_n4FlickDownAction != 0))
                 {
-                    _n4FlickDownEnable = (_n4FlickDownAction != 0);
-                    SaveSettingToReg((_n4FlickDownEnable) ? 1 : 0, "Gesture", str4FlickDownEnableRegName);
+                    _b4FlickDownEnable = (_n4FlickDownAction != 0);
+                    SaveSettingToReg((_b4FlickDownEnable) ? 1 : 0, "Gesture", str4FlickDownEnableRegName);
                 }
                 
                 if (value == 6)
@@ -1619,7 +1619,7 @@ namespace TalraVex._8xx
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str4FlickLeftActionRegName);
 
             nRt = GetSettingFromReg(0, "Gesture", str4FlickLeftEnableRegName);
-            _n4FlickLeftEnable = nRt != 0 || !nRt.HasValue;
+            _b4FlickLeftEnable = nRt != 0 || !nRt.HasValue;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str4FlickLeftEnableRegName);
 
             _str4FlickLeftActionPath = GetSettingFromRegSz(1, "Gesture", str4FlickLeftActionPathRegName);
@@ -1630,7 +1630,7 @@ namespace TalraVex._8xx
         {
             get
             {
-                return (_n4FlickLeftEnable) ? _n4FlickLeftAction : 0;
+                return (_b4FlickLeftEnable) ? _n4FlickLeftAction : 0;
             }
             set
             {
@@ -1640,10 +1640,10 @@ namespace TalraVex._8xx
                     SaveSettingToReg(_n4FlickLeftAction, "Gesture", str4FlickLeftActionRegName);
                 }
 
-                if (_n4FlickLeftEnable != (_n4FlickLeftAction != 0))
+                if (_b4FlickLeftEnable != (_n4FlickLeftAction != 0))
                 {
-                    _n4FlickLeftEnable = (_n4FlickLeftAction != 0);
-                    SaveSettingToReg((_n4FlickLeftEnable) ? 1 : 0, "Gesture", str4FlickLeftEnableRegName);
+                    _b4FlickLeftEnable = (_n4FlickLeftAction != 0);
+                    SaveSettingToReg((_b4FlickLeftEnable) ? 1 : 0, "Gesture", str4FlickLeftEnableRegName);
                 }
                 
                 if (value == 6)
@@ -1666,7 +1666,7 @@ namespace TalraVex._8xx
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str4FlickRightActionRegName);
 
             nRt = GetSettingFromReg(0, "Gesture", str4FlickRightEnableRegName);
-            _n4FlickRightEnable = nRt != 0 || !nRt.HasValue;
+            _b4FlickRightEnable = nRt != 0 || !nRt.HasValue;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str4FlickRightEnableRegName);
 
             _str4FlickRightActionPath = GetSettingFromRegSz(1, "Gesture", str4FlickRightActionPathRegName);
@@ -1677,7 +1677,7 @@ namespace TalraVex._8xx
         {
             get
             {
-                return (_n4FlickRightEnable) ? _n4FlickRightAction : 0;
+                return (_b4FlickRightEnable) ? _n4FlickRightAction : 0;
             }
             set
             {
@@ -1687,10 +1687,10 @@ namespace TalraVex._8xx
                     SaveSettingToReg(_n4FlickRightAction, "Gesture", str4FlickRightActionRegName);
                 }
                 
-                if (_n4FlickRightEnable != (_n4FlickRightAction != 0))
+                if (_b4FlickRightEnable != (_n4FlickRightAction != 0))
                 {
-                    _n4FlickRightEnable = (_n4FlickRightAction != 0);
-                    SaveSettingToReg((_n4FlickRightEnable) ? 1 : 0, "Gesture", str4FlickRightEnableRegName);
+                    _b4FlickRightEnable = (_n4FlickRightAction != 0);
+                    SaveSettingToReg((_b4FlickRightEnable) ? 1 : 0, "Gesture", str4FlickRightEnableRegName);
                 }
                 
                 if (value == 6)
@@ -1712,7 +1712,7 @@ namespace TalraVex._8xx
             _n4PressAction = nRt ?? 0;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str4PressActionRegName);
             nRt = GetSettingFromReg(0, "Gesture", str4PressEnableRegName);
-            _n4PressEnable = nRt != 0 || !nRt.HasValue;
+            _b4PressEnable = nRt != 0 || !nRt.HasValue;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str4PressEnableRegName);
             _str4PressActionPath = GetSettingFromRegSz(1, "Gesture", str4PressActionPathRegName);
             DbgOut.WriteLineIf(_str4PressActionPath == null, "Read registry error " + str4PressActionPathRegName);
@@ -1722,7 +1722,7 @@ namespace TalraVex._8xx
         {
             get
             {
-                return _n4PressEnable ? _n4PressAction : 0;
+                return _b4PressEnable ? _n4PressAction : 0;
             }
             set
             {
@@ -1732,10 +1732,10 @@ namespace TalraVex._8xx
                     SaveSettingToReg(_n4PressAction, "Gesture", str4PressActionRegName);
                 }
                 
-                if (_n4PressEnable != (_n4PressAction != 0))
+                if (_b4PressEnable != (_n4PressAction != 0))
                 {
-                    _n4PressEnable = (_n4PressAction != 0);
-                    SaveSettingToReg((_n4PressEnable) ? 1 : 0, "Gesture", str4PressEnableRegName);
+                    _b4PressEnable = (_n4PressAction != 0);
+                    SaveSettingToReg((_b4PressEnable) ? 1 : 0, "Gesture", str4PressEnableRegName);
                 }
 
                 if (value == 6)
