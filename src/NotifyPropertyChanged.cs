@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq.Expressions;
-using System.Threading;
 
 namespace TalraVex
 {
@@ -11,36 +10,7 @@ namespace TalraVex
     /// </summary>
     public abstract class NotifyPropertyChanged : INotifyPropertyChanged
     {
-        private PropertyChangedEventHandler propertyChanged;
-        public event PropertyChangedEventHandler PropertyChanged
-        {
-            add
-            {
-                PropertyChangedEventHandler lastHandler = propertyChanged;
-                PropertyChangedEventHandler newHandler;
-                PropertyChangedEventHandler desiredValue;
-                do
-                {
-                    newHandler = lastHandler;
-                    desiredValue = (PropertyChangedEventHandler)Delegate.Combine(newHandler, value);
-                    lastHandler = Interlocked.CompareExchange<PropertyChangedEventHandler>(ref propertyChanged, desiredValue, newHandler);
-                }
-                while (lastHandler != newHandler);
-            }
-            remove
-            {
-                PropertyChangedEventHandler lastHandler = propertyChanged;
-                PropertyChangedEventHandler newHandler;
-                PropertyChangedEventHandler desiredValue;
-                do
-                {
-                    newHandler = lastHandler;
-                    desiredValue = (PropertyChangedEventHandler)Delegate.Remove(newHandler, value);
-                    lastHandler = Interlocked.CompareExchange<PropertyChangedEventHandler>(ref propertyChanged, desiredValue, newHandler);
-                }
-                while (lastHandler != newHandler);
-            }
-        }
+        public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>
         /// used to raise the <see cref="E:PropertyChanged"/> event for a specific property
@@ -63,7 +33,7 @@ namespace TalraVex
         /// <param name="propertyName">the property name</param>
         private void RaisePropertyChanged(string propertyName)
         {
-            PropertyChangedEventHandler handler = this.propertyChanged;
+            PropertyChangedEventHandler handler = this.PropertyChanged;
 
             if (handler != null)
                 handler(this, new PropertyChangedEventArgs(propertyName));

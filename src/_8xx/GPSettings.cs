@@ -393,7 +393,6 @@ namespace TalraVex._8xx
         {
             string checkString,
                 sTempVersion = "Version";
-            object objstr;
             //
             // Read Driver Version from Registry
             //
@@ -405,8 +404,7 @@ namespace TalraVex._8xx
                 ImportFunctions.rpc_read_reg_sz(GPSettings.REG_RT_DRIVER_KEY, GPSettings.REGKEY_APOINT_ROOT,
                     "ProductVer", (UInt64)tempStr.Length, tempStr, ref lpcbData, sTempVersion, (ulong)sTempVersion.Length);
 
-                objstr = new string(tempStr);
-                checkString = (string)objstr;
+                checkString = new string(tempStr);
 
                 if (checkString.Length > 7)
                 {

@@ -202,9 +202,7 @@ namespace TalraVex._8xx
             }
             try
             {
-                string strSetting = new string((char)0, 50); 
-                strSetting = objSetting; 
-                ImportFunctions.rpc_write_reg_sz(0, regPath, strRegValueName, (uint)50, strSetting, (uint)(strSetting.Length * 2));
+                ImportFunctions.rpc_write_reg_sz(0, regPath, strRegValueName, 50, objSetting, (uint)(objSetting.Length * 2));
             }
             catch
             {
@@ -268,7 +266,6 @@ namespace TalraVex._8xx
         {
             int lRetValue = -1;
             uint dwKeyValue = (uint) lRetValue;
-            string strKey = new string((char)0, 50);
             string regPath = null;
             int nRt;
             
@@ -405,9 +402,7 @@ namespace TalraVex._8xx
                 }
                 try
                 {
-                    string strTmpSetting = new string((char)0, 50);
-                    strTmpSetting = strSetting; 
-                    ImportFunctions.rpc_write_reg_sz(0, "SOFTWARE\\Veltafen\\Apoint\\Other", strShowTrayIconRegName, (uint)50, strTmpSetting, (uint)(strTmpSetting.Length * 2));
+                    ImportFunctions.rpc_write_reg_sz(0, "SOFTWARE\\Veltafen\\Apoint\\Other", strShowTrayIconRegName, 50, strSetting, (uint)(strSetting.Length * 2));
                 }
                 catch
                 {

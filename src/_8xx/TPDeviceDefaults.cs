@@ -82,7 +82,7 @@ namespace TalraVex._8xx
                     0);
                 return (int)uiValue;
             }
-            catch {  return (int)(-1); }
+            catch {  return -1; }
         }
 
         public static void GetShowTrayIconFromReg()
@@ -226,7 +226,7 @@ namespace TalraVex._8xx
         public static void GetPointingSpeedSettingFromReg()
         {
             int value = GetSettingFromReg(strPointingSpeedRegName);
-            if (value != (int)(-1))
+            if (value != -1)
                 SetPointingSpeedSetting(value);
             else
                 SetPointingSpeedSetting(50);
@@ -239,8 +239,8 @@ namespace TalraVex._8xx
 
         public static int nPointingSpeed
         {
-            get { return (int)((int)_nPointingSpeed / GPSettings.MotionSpeed_Base); }
-            set { _nPointingSpeed = (int)(value * GPSettings.MotionSpeed_Base); }
+            get { return _nPointingSpeed / GPSettings.MotionSpeed_Base; }
+            set { _nPointingSpeed = value * GPSettings.MotionSpeed_Base; }
         }
 
 
@@ -274,7 +274,7 @@ namespace TalraVex._8xx
         public static void GetEnable1FScrollFromReg()
         {
             int value = GetSettingFromReg(strEnable1FScrollRegName);
-            if (value != (int)(-1))
+            if (value != -1)
                 SetEnable1FScroll(value);
             else
                 SetEnable1FScroll(3);
@@ -303,7 +303,7 @@ namespace TalraVex._8xx
         public static void GetEnable1FInertialScrollFromReg()
         {
             int value = GetSettingFromReg(strEnable1FInertialScrollRegName);
-            if (value != (int)(-1))
+            if (value != -1)
                 SetEnable1FInertialScroll(value);
             else
                 SetEnable1FInertialScroll(3);
@@ -332,10 +332,10 @@ namespace TalraVex._8xx
         public static void GetInvert1FScrollDirectionFromReg()
         {
             int value = GetSettingFromReg(strInvert1FScrollDirectionRegName);
-            if (value != (int)(-1))
+            if (value != -1)
                 SetInvert1FScrollDirection(value);
             else
-                SetInvert1FScrollDirection((int)((int)Globals.OFF << 2));
+                SetInvert1FScrollDirection((int)Globals.OFF << 2);
         }
 
         private static void SetInvert1FScrollDirection(int value)
@@ -362,7 +362,7 @@ namespace TalraVex._8xx
         public static void GetEnable2FTapsFromReg()
         {
             int value = GetSettingFromReg(strEnable2FTapsRegName);
-            if (value != (int)(-1))
+            if (value != -1)
                 SetEnable2FTaps(value);
             else
                 SetEnable2FTaps((int)Globals.ON);
@@ -391,7 +391,7 @@ namespace TalraVex._8xx
         public static void GetEnable2FScrollFromReg()
         {
             int value = GetSettingFromReg(strEnable2FScrollRegName);
-            if (value != (int)(-1))
+            if (value != -1)
                 SetEnable2FScroll(value);
             else
                 SetEnable2FScroll((int)Globals.ON);
@@ -421,7 +421,7 @@ namespace TalraVex._8xx
         public static void GetEnable2FInertialScrollFromReg()
         {
             int value = GetSettingFromReg(strEnable2FInertialScrollRegName);
-            if (value != (int)(-1))
+            if (value != -1)
                 SetEnable2FInertialScroll(value);
             else
                 SetEnable2FInertialScroll((int)Globals.ON);
@@ -450,7 +450,7 @@ namespace TalraVex._8xx
         public static void GetInvert2FScrollDirectionFromReg()
         {
             int value = GetSettingFromReg(strInvert2FScrollDirectionRegName);
-            if (value != (int)(-1))
+            if (value != -1)
                 SetInvert2FScrollDirection(value);
             else
                 SetInvert2FScrollDirection((int)Globals.OFF);
@@ -480,7 +480,7 @@ namespace TalraVex._8xx
         public static void GetScrollSpeedSettingFromReg()
         {
             int value = GetSettingFromReg(strScrollSpeedSettingRegName);
-            if (value != (int)(-1))
+            if (value != -1)
                 SetScrollSpeedSetting(value);
             else
                 SetScrollSpeedSetting(5);
@@ -502,7 +502,7 @@ namespace TalraVex._8xx
         public static void GetEnableRotateFromReg()
         {
             int value = GetSettingFromReg(strEnableRotateRegName);
-            if (value != (int)(-1))
+            if (value != -1)
                 SetEnableRotate(value);
             else
                 SetEnableRotate((int)Globals.OFF);
@@ -531,7 +531,7 @@ namespace TalraVex._8xx
         public static void GetEnableZoomFromReg()
         {
             int value = GetSettingFromReg(strEnableZoomRegName);
-            if (value != (int)(-1))
+            if (value != -1)
                 SetEnableZoom(value);
             else
                 SetEnableZoom((int)Globals.ON);
@@ -563,7 +563,7 @@ namespace TalraVex._8xx
         public static void GetEnableInertialMovementFromReg()
         {
             int value = GetSettingFromReg(strInertialMovementRegName);
-            if (value != (int)(-1))
+            if (value != -1)
                 SetEnableInertialMovement(value);
             else
                 SetEnableInertialMovement((int)Globals.ON);
@@ -593,7 +593,7 @@ namespace TalraVex._8xx
         public static void Get3FlickUpActionFromReg()
         {
             int value = GetSettingFromReg(str3FlickUpActionRegName);
-            if (value != (int)(-1))
+            if (value != -1)
                 Set3FlickUpAction(value);
             else
                 Set3FlickUpAction((int)Globals.OFF);
@@ -612,7 +612,7 @@ namespace TalraVex._8xx
         public static void Get3FlickDownActionFromReg()
         {
             int value = GetSettingFromReg(str3FlickDownActionRegName);
-            if (value != (int)(-1))
+            if (value != -1)
                 Set3FlickDownAction(value);
             else
                 Set3FlickDownAction((int)Globals.OFF);
@@ -631,7 +631,7 @@ namespace TalraVex._8xx
         public static void Get3FlickLeftActionFromReg()
         {
             int value = GetSettingFromReg(str3FlickLeftActionRegName);
-            if (value != (int)(-1))
+            if (value != -1)
                 Set3FlickLeftAction(value);
             else
                 Set3FlickLeftAction((int)Globals.OFF);
@@ -650,7 +650,7 @@ namespace TalraVex._8xx
         public static void Get3FlickRightActionFromReg()
         {
             int value = GetSettingFromReg(str3FlickRightActionRegName);
-            if (value != (int)(-1))
+            if (value != -1)
                 Set3FlickRightAction(value);
             else
                 Set3FlickRightAction((int)Globals.OFF);
@@ -669,7 +669,7 @@ namespace TalraVex._8xx
         public static void Get3PressActionFromReg()
         {
             int value = GetSettingFromReg(str3PressActionRegName);
-            if (value != (int)(-1))
+            if (value != -1)
                 Set3PressAction(value);
             else
                 Set3PressAction((int)Globals.OFF);
@@ -690,7 +690,7 @@ namespace TalraVex._8xx
         public static void Get4FlickUpActionFromReg()
         {
             int value = GetSettingFromReg(str4FlickUpActionRegName);
-            if (value != (int)(-1))
+            if (value != -1)
                 Set4FlickUpAction(value);
             else
                 Set4FlickUpAction((int)Globals.OFF);
@@ -709,7 +709,7 @@ namespace TalraVex._8xx
         public static void Get4FlickDownActionFromReg()
         {
             int value = GetSettingFromReg(str4FlickDownActionRegName);
-            if (value != (int)(-1))
+            if (value != -1)
                 Set4FlickDownAction(value);
             else
                 Set4FlickDownAction((int)Globals.OFF);
@@ -728,7 +728,7 @@ namespace TalraVex._8xx
         public static void Get4FlickLeftActionFromReg()
         {
             int value = GetSettingFromReg(str4FlickLeftActionRegName);
-            if (value != (int)(-1))
+            if (value != -1)
                 Set4FlickLeftAction(value);
             else
                 Set4FlickLeftAction((int)Globals.OFF);
@@ -747,7 +747,7 @@ namespace TalraVex._8xx
         public static void Get4FlickRightActionFromReg()
         {
             int value = GetSettingFromReg(str4FlickRightActionRegName);
-            if (value != (int)(-1))
+            if (value != -1)
                 Set4FlickRightAction(value);
             else
                 Set4FlickRightAction((int)Globals.OFF);
@@ -766,7 +766,7 @@ namespace TalraVex._8xx
         public static void Get4PressActionFromReg()
         {
             int value = GetSettingFromReg(str4PressActionRegName);
-            if (value != (int)(-1))
+            if (value != -1)
                 Set4PressAction(value);
             else
                 Set4PressAction((int)Globals.OFF);
@@ -785,7 +785,7 @@ namespace TalraVex._8xx
         public static void GetTouchGuardSettingFromReg()
         {
             int value = GetSettingFromReg(strTouchGuardRegName);
-            if (value != (int)(-1))
+            if (value != -1)
                 SetTouchGuardSetting(value);
             else
                 SetTouchGuardSetting(2);

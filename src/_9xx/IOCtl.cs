@@ -68,8 +68,7 @@ namespace TalraVex._9xx
 
         public static void ioctl_set_sp_on_off(uint enable)
         {
-            uint i = enable;
-            byte[] buffer = BitConverter.GetBytes(i);
+            byte[] buffer = BitConverter.GetBytes(enable);
 
             vhid.CallVxHid(IOCTL_MOUSE_SELECT_DEVICE, buffer, (uint)buffer.Length, null, 0);
         }
@@ -114,8 +113,7 @@ namespace TalraVex._9xx
 
         public static void ioctl_set_sp_tapping(uint enable)
         {
-            uint i = enable;
-            byte[] buffer = BitConverter.GetBytes(i);
+            byte[] buffer = BitConverter.GetBytes(enable);
 
             vhid.CallVxHid(IOCTL_MOUSE_SET_SP_HW_TAPPING, buffer, (uint)buffer.Length, null, 0);
         }
