@@ -2435,11 +2435,11 @@ namespace TalraVex._8xx
             ClearRegWatch();
             if (TouchpadProperties.Is3SwipeOn)
             {
-                gpSettings.currentTPDeviceSelected.n3FlicksAction = 16;  //SWITCH APPS DEFAULT
+                gpSettings.currentTPDeviceSelected.n3FlicksAction = (int)LaunchActionType.SwitchApps;  //SWITCH APPS DEFAULT
             }
             else
             {
-                gpSettings.currentTPDeviceSelected.n3FlicksAction = 0;  //DO NOTHING DEFAULT
+                gpSettings.currentTPDeviceSelected.n3FlicksAction = (int)LaunchActionType.DoNothing;  //DO NOTHING DEFAULT
             }
             SetRegWatch();
         }

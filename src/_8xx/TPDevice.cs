@@ -176,7 +176,7 @@ namespace TalraVex._8xx
             }
             try
             {
-                ImportFunctions.rpc_write_reg_dw(0, regPath, strRegValueName, 4, (uint) objSetting);
+                ImportFunctions.rpc_write_reg_dw(GPSettings.REG_RT_HKCU, regPath, strRegValueName, 4, (uint) objSetting);
             }
             catch
             {
@@ -202,7 +202,7 @@ namespace TalraVex._8xx
             }
             try
             {
-                ImportFunctions.rpc_write_reg_sz(0, regPath, strRegValueName, 50, objSetting, (uint)(objSetting.Length * 2));
+                ImportFunctions.rpc_write_reg_sz(GPSettings.REG_RT_HKCU, regPath, strRegValueName, 50, objSetting, (uint)(objSetting.Length * 2));
             }
             catch
             {
@@ -236,9 +236,9 @@ namespace TalraVex._8xx
             }
             try
             {
-                if (regType == 1)
+                if (regType == GPSettings.REG_TYPE_SZ)
                 {
-                    ImportFunctions.rpc_read_reg_sz(0, regPath, strRegValueName, (uint)strKey.Length, strKey, ref dwNum, strDefaultValue, (uint)strDefaultValue.Length);
+                    ImportFunctions.rpc_read_reg_sz(GPSettings.REG_RT_HKCU, regPath, strRegValueName, (uint)strKey.Length, strKey, ref dwNum, strDefaultValue, (uint)strDefaultValue.Length);
                     strRt = new string(strKey).Split('\0')[0];
                     return strRt;
                 }
@@ -280,9 +280,9 @@ namespace TalraVex._8xx
 
             try
             {
-                if (regType == 0)
+                if (regType == GPSettings.REG_TYPE_DW)
                 {
-                    ImportFunctions.rpc_read_reg_dw(0, regPath, strRegValueName, 4, ref dwKeyValue, 0);
+                    ImportFunctions.rpc_read_reg_dw(GPSettings.REG_RT_HKCU, regPath, strRegValueName, 4, ref dwKeyValue, 0);
                     nRt = (int) dwKeyValue;
                 }
                 else
@@ -341,7 +341,7 @@ namespace TalraVex._8xx
             ulong dwNum = 0;
             string strRt = "";
             int nRt = 0;
-            ImportFunctions.rpc_read_reg_sz(0, "SOFTWARE\\Veltafen\\Apoint\\Other", strShowTrayIconRegName, (uint)strKey.Length, strKey, ref dwNum, strDefaultValue, (uint)strDefaultValue.Length);
+            ImportFunctions.rpc_read_reg_sz(GPSettings.REG_RT_HKCU, "SOFTWARE\\Veltafen\\Apoint\\Other", strShowTrayIconRegName, (uint)strKey.Length, strKey, ref dwNum, strDefaultValue, (uint)strDefaultValue.Length);
             strRt = new string(strKey);
             
             if (strRt != "")
@@ -402,7 +402,7 @@ namespace TalraVex._8xx
                 }
                 try
                 {
-                    ImportFunctions.rpc_write_reg_sz(0, "SOFTWARE\\Veltafen\\Apoint\\Other", strShowTrayIconRegName, 50, strSetting, (uint)(strSetting.Length * 2));
+                    ImportFunctions.rpc_write_reg_sz(GPSettings.REG_RT_HKCU, "SOFTWARE\\Veltafen\\Apoint\\Other", strShowTrayIconRegName, 50, strSetting, (uint)(strSetting.Length * 2));
                 }
                 catch
                 {
@@ -417,7 +417,7 @@ namespace TalraVex._8xx
             char[] strKey = new char[50];
             string strDefaultValue = "TRUE";
             ulong dwNum = 0;
-            ImportFunctions.rpc_read_reg_sz(0, "SOFTWARE\\Veltafen\\Apoint\\Other", strShowTrayIconRegName, (uint)strKey.Length, strKey, ref dwNum, strDefaultValue, (uint)strDefaultValue.Length);
+            ImportFunctions.rpc_read_reg_sz(GPSettings.REG_RT_HKCU, "SOFTWARE\\Veltafen\\Apoint\\Other", strShowTrayIconRegName, (uint)strKey.Length, strKey, ref dwNum, strDefaultValue, (uint)strDefaultValue.Length);
             RegSetting = new string(strKey);
             
             if (RegSetting != "")
@@ -441,7 +441,7 @@ namespace TalraVex._8xx
         // EnablePTPMode
         public void GetEnablePTPModeFromReg()
         {
-            int nRt = GetSettingFromReg(0, "", strEnablePTPModeRegName);
+            int nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "", strEnablePTPModeRegName);
 
             if (nRt != -1)
             {
@@ -490,7 +490,7 @@ namespace TalraVex._8xx
         // EnableTouchpad
         public void GetEnableTouchpadFromReg()
         {
-            int nRt = GetSettingFromReg(0, "Other", strEnableTouchpadRegName);
+            int nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Other", strEnableTouchpadRegName);
 
             if (nRt != -1)
             {
@@ -549,7 +549,7 @@ namespace TalraVex._8xx
 
         public bool RefreshEnableTouchpadFromReg()
         {
-            int nRt = GetSettingFromReg(0, "Other", strEnableTouchpadRegName);
+            int nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Other", strEnableTouchpadRegName);
 
             if (nRt != -1)
             {
@@ -567,7 +567,7 @@ namespace TalraVex._8xx
 
                 try
                 {
-                    ImportFunctions.rpc_read_reg_dw(0, "SOFTWARE\\Veltafen\\Apoint\\Other", "TouchpadEnabledStatus", 4, ref dwKeyValue, 1);
+                    ImportFunctions.rpc_read_reg_dw(GPSettings.REG_RT_HKCU, "SOFTWARE\\Veltafen\\Apoint\\Other", "TouchpadEnabledStatus", 4, ref dwKeyValue, 1);
                     _bTouchpadEnabledStatus = ((int)dwKeyValue > 0)? true:false;
                 }
                 catch
@@ -586,7 +586,7 @@ namespace TalraVex._8xx
         // Disable for USB
         public void GetDisabledForUSBFromReg()
         {
-            int nRt = GetSettingFromReg(0, "USBMouse", strDisabledForUSBRegName);
+            int nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "USBMouse", strDisabledForUSBRegName);
 
             if (nRt != -1)
             {
@@ -632,7 +632,7 @@ namespace TalraVex._8xx
         #region Pointing
         public void GetPointingSpeedSettingFromReg()
         {
-            int nRt = GetSettingFromReg(0, "Orientation", strPointingSpeedRegName);
+            int nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Orientation", strPointingSpeedRegName);
 
             if (nRt != -1)
             {
@@ -666,7 +666,7 @@ namespace TalraVex._8xx
         #region Button
         public void GetEnable1FTapsFromReg()
         {
-            int nRt = GetSettingFromReg(0, "Tapping", strEnable1FTapsRegName);
+            int nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Tapping", strEnable1FTapsRegName);
 
             if (nRt != -1)
             {
@@ -710,7 +710,7 @@ namespace TalraVex._8xx
 
         public void GetEnable1FScrollFromReg()
         {
-            int nRt = GetSettingFromReg(0, "Button", strEnable1FScrollRegName);
+            int nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Button", strEnable1FScrollRegName);
 
             if (nRt != -1)
             {
@@ -740,7 +740,7 @@ namespace TalraVex._8xx
             {
                 _bEnable1FScroll = value;
                 int nSetting = 0;
-                int getvalue = GetSettingFromReg(0, "Button", strEnable1FScrollRegName);
+                int getvalue = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Button", strEnable1FScrollRegName);
                 
                 if (getvalue != -1)
                 {
@@ -761,7 +761,7 @@ namespace TalraVex._8xx
 
         public void GetEnable1FInertialScrollFromReg()
         {
-            int nRt = GetSettingFromReg(0, "Button", strEnable1FInertialScrollRegName);
+            int nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Button", strEnable1FInertialScrollRegName);
 
             if (nRt != -1)
             {
@@ -791,7 +791,7 @@ namespace TalraVex._8xx
             {
                 _bEnable1FInertialScroll = value;
                 int nSetting = 0;
-                int getvalue = GetSettingFromReg(0, "Button", strEnable1FInertialScrollRegName);
+                int getvalue = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Button", strEnable1FInertialScrollRegName);
 
                 if (getvalue != -1)
                 {
@@ -812,7 +812,7 @@ namespace TalraVex._8xx
 
         public void GetInvert1FScrollDirectionFromReg()
         {
-            int nRt = GetSettingFromReg(0, "", strInvert1FScrollDirectionRegName);
+            int nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "", strInvert1FScrollDirectionRegName);
 
             if (nRt != -1)
             {
@@ -842,7 +842,7 @@ namespace TalraVex._8xx
             {
                 _bInvert1FScrollDirection = value;
                 int nSetting = 0;
-                int getvalue = GetSettingFromReg(0, "", strInvert1FScrollDirectionRegName);
+                int getvalue = GetSettingFromReg(GPSettings.REG_TYPE_DW, "", strInvert1FScrollDirectionRegName);
 
                 if (getvalue != -1)
                 {
@@ -865,7 +865,7 @@ namespace TalraVex._8xx
         #region Gesture
         public void GetEnable2FTapsFromReg()
         {
-            int nRt = GetSettingFromReg(0, "Gesture", strEnable2FTapsRegName);
+            int nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", strEnable2FTapsRegName);
 
             if (nRt != -1)
             {
@@ -909,7 +909,7 @@ namespace TalraVex._8xx
 
         public void GetEnable2FScrollFromReg()
         {
-            int nRt = GetSettingFromReg(0, "Gesture", strEnable2FScrollRegName);
+            int nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", strEnable2FScrollRegName);
 
             if (nRt != -1)
             {
@@ -954,7 +954,7 @@ namespace TalraVex._8xx
 
         public void GetEnable2FInertialScrollFromReg()
         {
-            int nRt = GetSettingFromReg(0, "Gesture", strEnable2FInertialScrollRegName);
+            int nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", strEnable2FInertialScrollRegName);
 
             if (nRt != -1)
             {
@@ -998,7 +998,7 @@ namespace TalraVex._8xx
 
         public void GetInvert2FScrollDirectionFromReg()
         {
-            int nRt = GetSettingFromReg(0, "", strInvert2FScrollDirectionRegName);
+            int nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "", strInvert2FScrollDirectionRegName);
 
             if (nRt != -1)
             {
@@ -1028,7 +1028,7 @@ namespace TalraVex._8xx
             {
                 _bInvert2FScrollDirection = value;
                 int nSetting = 0;
-                int getvalue = GetSettingFromReg(0, "", strInvert2FScrollDirectionRegName);
+                int getvalue = GetSettingFromReg(GPSettings.REG_TYPE_DW, "", strInvert2FScrollDirectionRegName);
 
                 if (getvalue != -1)
                 {
@@ -1049,7 +1049,7 @@ namespace TalraVex._8xx
 
         public void GetScrollSpeedSettingFromReg()
         {
-            int nRt = GetSettingFromReg(0, "Gesture", strScrollSpeedSettingRegName);
+            int nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", strScrollSpeedSettingRegName);
 
             if (nRt != -1)
             {
@@ -1078,7 +1078,7 @@ namespace TalraVex._8xx
 
         public void GetEnableRotateFromReg()
         {
-            int nRt = GetSettingFromReg(0, "Gesture", strEnableRotateRegName);
+            int nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", strEnableRotateRegName);
 
             if (nRt != -1)
             {
@@ -1122,7 +1122,7 @@ namespace TalraVex._8xx
 
         public void GetEnableZoomFromReg()
         {
-            int nRt = GetSettingFromReg(0, "Gesture", strEnableZoomRegName);
+            int nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", strEnableZoomRegName);
 
             if (nRt != -1)
             {
@@ -1166,7 +1166,7 @@ namespace TalraVex._8xx
 
         public void GetEnableInertialMovementFromReg()
         {
-            int nRt = GetSettingFromReg(0, "InertialMovement", strInertialMovementRegName);
+            int nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "InertialMovement", strInertialMovementRegName);
 
             if (nRt != -1)
             {
@@ -1212,11 +1212,11 @@ namespace TalraVex._8xx
         // 3F, upper setting
         public void Get3FlicksActionFromReg()
         {
-            int? nRt = GetSettingFromReg(0, "Gesture", str3FlicksActionRegName);
+            int? nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str3FlicksActionRegName);
             _n3FlicksAction = nRt ?? 0;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str3FlicksActionRegName);
 
-            nRt = GetSettingFromReg(0, "Gesture", str3FlicksEnableRegName);
+            nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str3FlicksEnableRegName);
             _b3FlicksEnable = nRt != 0 || !nRt.HasValue;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str3FlicksEnableRegName);
         }
@@ -1248,15 +1248,15 @@ namespace TalraVex._8xx
 
         public void Get3FlickUpActionFromReg()
         {
-            int? nRt = GetSettingFromReg(0, "Gesture", str3FlickUpActionRegName);
+            int? nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str3FlickUpActionRegName);
             _n3FlickUpAction = nRt ?? 0;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str3FlickUpActionRegName);
 
-            nRt = GetSettingFromReg(0, "Gesture", str3FlickUpEnableRegName);
+            nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str3FlickUpEnableRegName);
             _b3FlickUpEnable = nRt != 0 || !nRt.HasValue;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str3FlickUpEnableRegName);
 
-            _str3FlickUpActionPath = GetSettingFromRegSz(1, "Gesture", str3FlickUpActionPathRegName);
+            _str3FlickUpActionPath = GetSettingFromRegSz(GPSettings.REG_TYPE_SZ, "Gesture", str3FlickUpActionPathRegName);
             DbgOut.WriteLineIf(_str3FlickUpActionPath == null, "Read registry error " + str3FlickUpActionPathRegName);
         }
 
@@ -1280,7 +1280,7 @@ namespace TalraVex._8xx
                     SaveSettingToReg((_b3FlickUpEnable) ? 1 : 0, "Gesture", str3FlickUpEnableRegName);
                 }
                 
-                if (value == 6)
+                if (value == (int)LaunchActionType.LaunchApplication)
                 {
                     SaveSettingToRegSz(str3FlickUpActionPath, "Gesture", str3FlickUpActionPathRegName);
                 }
@@ -1295,15 +1295,15 @@ namespace TalraVex._8xx
 
         public void Get3FlickDownActionFromReg()
         {
-            int? nRt = GetSettingFromReg(0, "Gesture", str3FlickDownActionRegName);
+            int? nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str3FlickDownActionRegName);
             _n3FlickDownAction = nRt ?? 0;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str3FlickDownActionRegName);
 
-            nRt = GetSettingFromReg(0, "Gesture", str3FlickDownEnableRegName);
+            nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str3FlickDownEnableRegName);
             _b3FlickDownEnable = nRt != 0 || !nRt.HasValue;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str3FlickDownEnableRegName);
 
-            _str3FlickDownActionPath = GetSettingFromRegSz(1, "Gesture", str3FlickDownActionPathRegName);
+            _str3FlickDownActionPath = GetSettingFromRegSz(GPSettings.REG_TYPE_SZ, "Gesture", str3FlickDownActionPathRegName);
             DbgOut.WriteLineIf(_str3FlickDownActionPath == null, "Read registry error " + str3FlickDownActionPathRegName);
         }
 
@@ -1327,7 +1327,7 @@ namespace TalraVex._8xx
                     SaveSettingToReg((_b3FlickDownEnable) ? 1 : 0, "Gesture", str3FlickDownEnableRegName);
                 }
                 
-                if (value == 6)
+                if (value == (int)LaunchActionType.LaunchApplication)
                 {
                     SaveSettingToRegSz(str3FlickDownActionPath, "Gesture", str3FlickDownActionPathRegName);
                 }
@@ -1342,15 +1342,15 @@ namespace TalraVex._8xx
 
         public void Get3FlickLeftActionFromReg()
         {
-            int? nRt = GetSettingFromReg(0, "Gesture", str3FlickLeftActionRegName);
+            int? nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str3FlickLeftActionRegName);
             _n3FlickLeftAction = nRt ?? 0;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str3FlickLeftActionRegName);
 
-            nRt = GetSettingFromReg(0, "Gesture", str3FlickLeftEnableRegName);
+            nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str3FlickLeftEnableRegName);
             _b3FlickLeftEnable = nRt != 0 || !nRt.HasValue;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str3FlickLeftEnableRegName);
 
-            _str3FlickLeftActionPath = GetSettingFromRegSz(1, "Gesture", str3FlickLeftActionPathRegName);
+            _str3FlickLeftActionPath = GetSettingFromRegSz(GPSettings.REG_TYPE_SZ, "Gesture", str3FlickLeftActionPathRegName);
             DbgOut.WriteLineIf(_str3FlickLeftActionPath == null, "Read registry error " + str3FlickLeftActionPathRegName);
         }
 
@@ -1374,7 +1374,7 @@ namespace TalraVex._8xx
                     SaveSettingToReg((_b3FlickLeftEnable) ? 1 : 0, "Gesture", str3FlickLeftEnableRegName);
                 }
                 
-                if (value == 6)
+                if (value == (int)LaunchActionType.LaunchApplication)
                 {
                     SaveSettingToRegSz(str3FlickLeftActionPath, "Gesture", str3FlickLeftActionPathRegName);
                 }
@@ -1389,15 +1389,15 @@ namespace TalraVex._8xx
 
         public void Get3FlickRightActionFromReg()
         {
-            int? nRt = GetSettingFromReg(0, "Gesture", str3FlickRightActionRegName);
+            int? nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str3FlickRightActionRegName);
             _n3FlickRightAction = nRt ?? 0;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str3FlickRightActionRegName);
 
-            nRt = GetSettingFromReg(0, "Gesture", str3FlickRightEnableRegName);
+            nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str3FlickRightEnableRegName);
             _b3FlickRightEnable = nRt != 0 || !nRt.HasValue;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str3FlickRightEnableRegName);
 
-            _str3FlickRightActionPath = GetSettingFromRegSz(1, "Gesture", str3FlickRightActionPathRegName);
+            _str3FlickRightActionPath = GetSettingFromRegSz(GPSettings.REG_TYPE_SZ, "Gesture", str3FlickRightActionPathRegName);
             DbgOut.WriteLineIf(_str3FlickRightActionPath == null, "Read registry error " + str3FlickRightActionPathRegName);
         }
 
@@ -1421,7 +1421,7 @@ namespace TalraVex._8xx
                     SaveSettingToReg((_b3FlickRightEnable) ? 1 : 0, "Gesture", str3FlickRightEnableRegName);
                 }
                 
-                if (value == 6)
+                if (value == (int)LaunchActionType.LaunchApplication)
                 {
                     SaveSettingToRegSz(str3FlickRightActionPath, "Gesture", str3FlickRightActionPathRegName);
                 }
@@ -1436,15 +1436,15 @@ namespace TalraVex._8xx
 
         public void Get3PressActionFromReg()
         {
-            int? nRt = GetSettingFromReg(0, "Gesture", str3PressActionRegName);
+            int? nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str3PressActionRegName);
             _n3PressAction = nRt ?? 0;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str3PressActionRegName);
 
-            nRt = GetSettingFromReg(0, "Gesture", str3PressEnableRegName);
+            nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str3PressEnableRegName);
             _b3PressEnable = nRt != 0 || !nRt.HasValue;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str3PressEnableRegName);
 
-            _str3PressActionPath = GetSettingFromRegSz(1, "Gesture", str3PressActionPathRegName);
+            _str3PressActionPath = GetSettingFromRegSz(GPSettings.REG_TYPE_SZ, "Gesture", str3PressActionPathRegName);
             DbgOut.WriteLineIf(_str3PressActionPath == null, "Read registry error " + str3PressActionPathRegName);
         }
 
@@ -1468,7 +1468,7 @@ namespace TalraVex._8xx
                     SaveSettingToReg((_b3PressEnable) ? 1 : 0, "Gesture", str3PressEnableRegName);
                 }
                 
-                if (value == 6)
+                if (value == (int)LaunchActionType.LaunchApplication)
                 {
                     SaveSettingToRegSz(str3PressActionPath, "Gesture", str3PressActionPathRegName);
                 }
@@ -1479,11 +1479,11 @@ namespace TalraVex._8xx
 
         public void Get4FlicksActionFromReg()
         {
-            int? nRt = GetSettingFromReg(0, "Gesture", str4FlicksActionRegName);
+            int? nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str4FlicksActionRegName);
             _n4FlicksAction = nRt ?? 0;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str4FlicksActionRegName);
 
-            nRt = GetSettingFromReg(0, "Gesture", str4FlicksEnableRegName);
+            nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str4FlicksEnableRegName);
             _b4FlicksEnable = nRt != 0 || !nRt.HasValue;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str4FlicksEnableRegName);
         }
@@ -1515,15 +1515,15 @@ namespace TalraVex._8xx
 
         public void Get4FlickUpActionFromReg()
         {
-            int? nRt = GetSettingFromReg(0, "Gesture", str4FlickUpActionRegName);
+            int? nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str4FlickUpActionRegName);
             _n4FlickUpAction = nRt ?? 0;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str4FlickUpActionRegName);
 
-            nRt = GetSettingFromReg(0, "Gesture", str4FlickUpEnableRegName);
+            nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str4FlickUpEnableRegName);
             _b4FlickUpEnable = nRt != 0 || !nRt.HasValue;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str4FlickUpEnableRegName);
 
-            _str4FlickUpActionPath = GetSettingFromRegSz(1, "Gesture", str4FlickUpActionPathRegName);
+            _str4FlickUpActionPath = GetSettingFromRegSz(GPSettings.REG_TYPE_SZ, "Gesture", str4FlickUpActionPathRegName);
             DbgOut.WriteLineIf(_str4FlickUpActionPath == null, "Read registry error " + str4FlickUpActionPathRegName);
         }
 
@@ -1547,7 +1547,7 @@ namespace TalraVex._8xx
                     SaveSettingToReg((_b4FlickUpEnable) ? 1 : 0, "Gesture", str4FlickUpEnableRegName);
                 }
                 
-                if (value == 6)
+                if (value == (int)LaunchActionType.LaunchApplication)
                 {
                     SaveSettingToRegSz(str4FlickUpActionPath, "Gesture", str4FlickUpActionPathRegName);
                 }
@@ -1562,15 +1562,15 @@ namespace TalraVex._8xx
 
         public void Get4FlickDownActionFromReg()
         {
-            int? nRt = GetSettingFromReg(0, "Gesture", str4FlickDownActionRegName);
+            int? nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str4FlickDownActionRegName);
             _n4FlickDownAction = nRt ?? 0;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str4FlickDownActionRegName);
 
-            nRt = GetSettingFromReg(0, "Gesture", str4FlickDownEnableRegName);
+            nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str4FlickDownEnableRegName);
             _b4FlickDownEnable = nRt != 0 || !nRt.HasValue;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str4FlickDownEnableRegName);
 
-            _str4FlickDownActionPath = GetSettingFromRegSz(1, "Gesture", str4FlickDownActionPathRegName);
+            _str4FlickDownActionPath = GetSettingFromRegSz(GPSettings.REG_TYPE_SZ, "Gesture", str4FlickDownActionPathRegName);
             DbgOut.WriteLineIf(_str4FlickDownActionPath == null, "Read registry error " + str4FlickDownActionPathRegName);
         }
 
@@ -1594,7 +1594,7 @@ namespace TalraVex._8xx
                     SaveSettingToReg((_b4FlickDownEnable) ? 1 : 0, "Gesture", str4FlickDownEnableRegName);
                 }
                 
-                if (value == 6)
+                if (value == (int)LaunchActionType.LaunchApplication)
                 {
                     SaveSettingToRegSz(str4FlickDownActionPath, "Gesture", str4FlickDownActionPathRegName);
                 }
@@ -1609,15 +1609,15 @@ namespace TalraVex._8xx
 
         public void Get4FlickLeftActionFromReg()
         {
-            int? nRt = GetSettingFromReg(0, "Gesture", str4FlickLeftActionRegName);
+            int? nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str4FlickLeftActionRegName);
             _n4FlickLeftAction = nRt ?? 0;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str4FlickLeftActionRegName);
 
-            nRt = GetSettingFromReg(0, "Gesture", str4FlickLeftEnableRegName);
+            nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str4FlickLeftEnableRegName);
             _b4FlickLeftEnable = nRt != 0 || !nRt.HasValue;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str4FlickLeftEnableRegName);
 
-            _str4FlickLeftActionPath = GetSettingFromRegSz(1, "Gesture", str4FlickLeftActionPathRegName);
+            _str4FlickLeftActionPath = GetSettingFromRegSz(GPSettings.REG_TYPE_SZ, "Gesture", str4FlickLeftActionPathRegName);
             DbgOut.WriteLineIf(_str4FlickLeftActionPath == null, "Read registry error " + str4FlickLeftActionPathRegName);
         }
 
@@ -1641,7 +1641,7 @@ namespace TalraVex._8xx
                     SaveSettingToReg((_b4FlickLeftEnable) ? 1 : 0, "Gesture", str4FlickLeftEnableRegName);
                 }
                 
-                if (value == 6)
+                if (value == (int)LaunchActionType.LaunchApplication)
                 {
                     SaveSettingToRegSz(str4FlickLeftActionPath, "Gesture", str4FlickLeftActionPathRegName);
                 }
@@ -1656,15 +1656,15 @@ namespace TalraVex._8xx
 
         public void Get4FlickRightActionFromReg()
         {
-            int? nRt = GetSettingFromReg(0, "Gesture", str4FlickRightActionRegName);
+            int? nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str4FlickRightActionRegName);
             _n4FlickRightAction = nRt ?? 0;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str4FlickRightActionRegName);
 
-            nRt = GetSettingFromReg(0, "Gesture", str4FlickRightEnableRegName);
+            nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str4FlickRightEnableRegName);
             _b4FlickRightEnable = nRt != 0 || !nRt.HasValue;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str4FlickRightEnableRegName);
 
-            _str4FlickRightActionPath = GetSettingFromRegSz(1, "Gesture", str4FlickRightActionPathRegName);
+            _str4FlickRightActionPath = GetSettingFromRegSz(GPSettings.REG_TYPE_SZ, "Gesture", str4FlickRightActionPathRegName);
             DbgOut.WriteLineIf(_str4FlickRightActionPath == null, "Read registry error " + str4FlickRightActionPathRegName);
         }
 
@@ -1688,7 +1688,7 @@ namespace TalraVex._8xx
                     SaveSettingToReg((_b4FlickRightEnable) ? 1 : 0, "Gesture", str4FlickRightEnableRegName);
                 }
                 
-                if (value == 6)
+                if (value == (int)LaunchActionType.LaunchApplication)
                 {
                     SaveSettingToRegSz(str4FlickRightActionPath, "Gesture", str4FlickRightActionPathRegName);
                 }
@@ -1703,13 +1703,13 @@ namespace TalraVex._8xx
 
         public void Get4PressActionFromReg()
         {
-            int? nRt = GetSettingFromReg(0, "Gesture", str4PressActionRegName);
+            int? nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str4PressActionRegName);
             _n4PressAction = nRt ?? 0;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str4PressActionRegName);
-            nRt = GetSettingFromReg(0, "Gesture", str4PressEnableRegName);
+            nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str4PressEnableRegName);
             _b4PressEnable = nRt != 0 || !nRt.HasValue;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str4PressEnableRegName);
-            _str4PressActionPath = GetSettingFromRegSz(1, "Gesture", str4PressActionPathRegName);
+            _str4PressActionPath = GetSettingFromRegSz(GPSettings.REG_TYPE_SZ, "Gesture", str4PressActionPathRegName);
             DbgOut.WriteLineIf(_str4PressActionPath == null, "Read registry error " + str4PressActionPathRegName);
         }
 
@@ -1733,7 +1733,7 @@ namespace TalraVex._8xx
                     SaveSettingToReg((_b4PressEnable) ? 1 : 0, "Gesture", str4PressEnableRegName);
                 }
 
-                if (value == 6)
+                if (value == (int)LaunchActionType.LaunchApplication)
                 {
                     SaveSettingToRegSz(str4PressActionPath, "Gesture", str4PressActionPathRegName);
                 }
@@ -1743,7 +1743,7 @@ namespace TalraVex._8xx
 
         public void GetTouchGuardSettingFromReg()
         {
-            int nRt = GetSettingFromReg(0, "Touchguard", strTouchGuardSettingRegName);
+            int nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Touchguard", strTouchGuardSettingRegName);
 
             if (nRt != -1)
             {

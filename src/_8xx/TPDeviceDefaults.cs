@@ -74,7 +74,7 @@ namespace TalraVex._8xx
             try
             {
                 ImportFunctions.rpc_read_reg_dw(
-                    2,
+                    GPSettings.REG_RT_DRIVER_KEY,
                     "SOFTWARE\\Veltafen\\Apoint\\Params\\Default",
                     strRegValueName,
                     4,
@@ -96,7 +96,7 @@ namespace TalraVex._8xx
             try
             {
                 ImportFunctions.rpc_read_reg_sz(
-                    0,
+                    GPSettings.REG_RT_HKCU,
                     "SOFTWARE\\Veltafen\\Apoint\\Other",
                     strShowTrayIconRegName,
                     (ulong)buf.Length,
