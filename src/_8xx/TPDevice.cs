@@ -297,6 +297,16 @@ namespace TalraVex._8xx
 
             return nRt;
         }
+
+        /////////////////////////////////////////////////////////////////////////////
+        // Get settings from registry, as GetSettingFromReg, but null where it fails (-1).
+        //
+        private int? GetNullableSettingFromReg(int regType, string strRegSubKeyName, string strRegValueName)
+        {
+            int nRt = GetSettingFromReg(regType, strRegSubKeyName, strRegValueName);
+
+            return (nRt != -1) ? nRt : (int?)null;
+        }
 #endregion
 
         #region Device Functions
@@ -1212,11 +1222,11 @@ namespace TalraVex._8xx
         // 3F, upper setting
         public void Get3FlicksActionFromReg()
         {
-            int? nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str3FlicksActionRegName);
+            int? nRt = GetNullableSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str3FlicksActionRegName);
             _n3FlicksAction = nRt ?? 0;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str3FlicksActionRegName);
 
-            nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str3FlicksEnableRegName);
+            nRt = GetNullableSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str3FlicksEnableRegName);
             _b3FlicksEnable = nRt != 0 || !nRt.HasValue;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str3FlicksEnableRegName);
         }
@@ -1248,11 +1258,11 @@ namespace TalraVex._8xx
 
         public void Get3FlickUpActionFromReg()
         {
-            int? nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str3FlickUpActionRegName);
+            int? nRt = GetNullableSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str3FlickUpActionRegName);
             _n3FlickUpAction = nRt ?? 0;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str3FlickUpActionRegName);
 
-            nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str3FlickUpEnableRegName);
+            nRt = GetNullableSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str3FlickUpEnableRegName);
             _b3FlickUpEnable = nRt != 0 || !nRt.HasValue;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str3FlickUpEnableRegName);
 
@@ -1295,11 +1305,11 @@ namespace TalraVex._8xx
 
         public void Get3FlickDownActionFromReg()
         {
-            int? nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str3FlickDownActionRegName);
+            int? nRt = GetNullableSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str3FlickDownActionRegName);
             _n3FlickDownAction = nRt ?? 0;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str3FlickDownActionRegName);
 
-            nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str3FlickDownEnableRegName);
+            nRt = GetNullableSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str3FlickDownEnableRegName);
             _b3FlickDownEnable = nRt != 0 || !nRt.HasValue;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str3FlickDownEnableRegName);
 
@@ -1342,11 +1352,11 @@ namespace TalraVex._8xx
 
         public void Get3FlickLeftActionFromReg()
         {
-            int? nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str3FlickLeftActionRegName);
+            int? nRt = GetNullableSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str3FlickLeftActionRegName);
             _n3FlickLeftAction = nRt ?? 0;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str3FlickLeftActionRegName);
 
-            nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str3FlickLeftEnableRegName);
+            nRt = GetNullableSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str3FlickLeftEnableRegName);
             _b3FlickLeftEnable = nRt != 0 || !nRt.HasValue;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str3FlickLeftEnableRegName);
 
@@ -1389,11 +1399,11 @@ namespace TalraVex._8xx
 
         public void Get3FlickRightActionFromReg()
         {
-            int? nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str3FlickRightActionRegName);
+            int? nRt = GetNullableSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str3FlickRightActionRegName);
             _n3FlickRightAction = nRt ?? 0;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str3FlickRightActionRegName);
 
-            nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str3FlickRightEnableRegName);
+            nRt = GetNullableSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str3FlickRightEnableRegName);
             _b3FlickRightEnable = nRt != 0 || !nRt.HasValue;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str3FlickRightEnableRegName);
 
@@ -1436,11 +1446,11 @@ namespace TalraVex._8xx
 
         public void Get3PressActionFromReg()
         {
-            int? nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str3PressActionRegName);
+            int? nRt = GetNullableSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str3PressActionRegName);
             _n3PressAction = nRt ?? 0;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str3PressActionRegName);
 
-            nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str3PressEnableRegName);
+            nRt = GetNullableSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str3PressEnableRegName);
             _b3PressEnable = nRt != 0 || !nRt.HasValue;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str3PressEnableRegName);
 
@@ -1479,11 +1489,11 @@ namespace TalraVex._8xx
 
         public void Get4FlicksActionFromReg()
         {
-            int? nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str4FlicksActionRegName);
+            int? nRt = GetNullableSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str4FlicksActionRegName);
             _n4FlicksAction = nRt ?? 0;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str4FlicksActionRegName);
 
-            nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str4FlicksEnableRegName);
+            nRt = GetNullableSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str4FlicksEnableRegName);
             _b4FlicksEnable = nRt != 0 || !nRt.HasValue;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str4FlicksEnableRegName);
         }
@@ -1515,11 +1525,11 @@ namespace TalraVex._8xx
 
         public void Get4FlickUpActionFromReg()
         {
-            int? nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str4FlickUpActionRegName);
+            int? nRt = GetNullableSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str4FlickUpActionRegName);
             _n4FlickUpAction = nRt ?? 0;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str4FlickUpActionRegName);
 
-            nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str4FlickUpEnableRegName);
+            nRt = GetNullableSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str4FlickUpEnableRegName);
             _b4FlickUpEnable = nRt != 0 || !nRt.HasValue;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str4FlickUpEnableRegName);
 
@@ -1562,11 +1572,11 @@ namespace TalraVex._8xx
 
         public void Get4FlickDownActionFromReg()
         {
-            int? nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str4FlickDownActionRegName);
+            int? nRt = GetNullableSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str4FlickDownActionRegName);
             _n4FlickDownAction = nRt ?? 0;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str4FlickDownActionRegName);
 
-            nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str4FlickDownEnableRegName);
+            nRt = GetNullableSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str4FlickDownEnableRegName);
             _b4FlickDownEnable = nRt != 0 || !nRt.HasValue;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str4FlickDownEnableRegName);
 
@@ -1609,11 +1619,11 @@ namespace TalraVex._8xx
 
         public void Get4FlickLeftActionFromReg()
         {
-            int? nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str4FlickLeftActionRegName);
+            int? nRt = GetNullableSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str4FlickLeftActionRegName);
             _n4FlickLeftAction = nRt ?? 0;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str4FlickLeftActionRegName);
 
-            nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str4FlickLeftEnableRegName);
+            nRt = GetNullableSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str4FlickLeftEnableRegName);
             _b4FlickLeftEnable = nRt != 0 || !nRt.HasValue;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str4FlickLeftEnableRegName);
 
@@ -1656,11 +1666,11 @@ namespace TalraVex._8xx
 
         public void Get4FlickRightActionFromReg()
         {
-            int? nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str4FlickRightActionRegName);
+            int? nRt = GetNullableSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str4FlickRightActionRegName);
             _n4FlickRightAction = nRt ?? 0;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str4FlickRightActionRegName);
 
-            nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str4FlickRightEnableRegName);
+            nRt = GetNullableSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str4FlickRightEnableRegName);
             _b4FlickRightEnable = nRt != 0 || !nRt.HasValue;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str4FlickRightEnableRegName);
 
@@ -1703,10 +1713,10 @@ namespace TalraVex._8xx
 
         public void Get4PressActionFromReg()
         {
-            int? nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str4PressActionRegName);
+            int? nRt = GetNullableSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str4PressActionRegName);
             _n4PressAction = nRt ?? 0;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str4PressActionRegName);
-            nRt = GetSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str4PressEnableRegName);
+            nRt = GetNullableSettingFromReg(GPSettings.REG_TYPE_DW, "Gesture", str4PressEnableRegName);
             _b4PressEnable = nRt != 0 || !nRt.HasValue;
             DbgOut.WriteLineIf(!nRt.HasValue, "Read registry error " + str4PressEnableRegName);
             _str4PressActionPath = GetSettingFromRegSz(GPSettings.REG_TYPE_SZ, "Gesture", str4PressActionPathRegName);
