@@ -545,6 +545,7 @@ namespace TalraVex._8xx
                 {
                     return;
                 }
+                regKeyApoint.Close();
 
                 WqlEventQuery query = new WqlEventQuery(
                                 string.Format(
@@ -566,6 +567,8 @@ namespace TalraVex._8xx
             if (registryWatcher != null)
             {
                 registryWatcher.Stop();
+                registryWatcher.Dispose();
+                registryWatcher = null;
             }
         }
 
