@@ -31,6 +31,14 @@ namespace TalraVex
 
         private void OnPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
+            // A null or empty name says that all properties changed.
+            if (string.IsNullOrEmpty(e.PropertyName))
+            {
+                foreach (Action<object> handler in _handlers.Values)
+                    handler(sender);
+                return;
+            }
+
             if (!_handlers.ContainsKey(e.PropertyName))
                 return;
 
